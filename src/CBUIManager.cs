@@ -1,0 +1,2 @@
+using LitJson;
+using UnityEngine;

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler for events that carry an event object with their data.
+/// </summary>
+public delegate void DataEventHandlerFunction(CEvent e);

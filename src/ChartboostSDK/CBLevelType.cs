@@ -1,0 +1,14 @@
+namespace ChartboostSDK
+{
+	/// <summary>
+	/// The values start at 1, so a default of 0 matches no member.
+	/// </summary>
+	public enum CBLevelType
+	{
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	}
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// The values start at 1, so 0 matches no banner size.
+/// </summary>
+public enum GADBannerSize
+{
+    BANNER = 1,
+    SMART_BANNER = 2,
+    FULL_BANNER = 3,
+    LEADERBOARD = 4,
+    MEDIUM_RECTANGLE = 5
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The members are unnumbered, so STATE_UNCONFIGURED is 0 and is the default value.
+/// </summary>
+public enum GPConnectionState
+{
+    STATE_UNCONFIGURED,
+    STATE_DISCONNECTED,
+    STATE_CONNECTING,
+    STATE_CONNECTED
+}

@@ -278,7 +278,7 @@ public class AdManager : MonoBehaviour
 
                 if (ADMOB_AD_RECTANGLE_ID_2 != string.Empty)
                 {
-                    Singleton<AndroidAdMobController>.instance.Init(ADMOB_AD_RECTANGLE_ID_1);
+                    Singleton<AndroidAdMobController>.instance.Init(ADMOB_AD_RECTANGLE_ID_2);
                     Singleton<AndroidAdMobController>.instance.TagForChildDirectedTreatment(true);
                     AdmobCreateRectangle(TextAnchor.MiddleCenter);
                     ShowAdmobRectangle(BANNER_POS.CENTER, false);
@@ -286,7 +286,7 @@ public class AdManager : MonoBehaviour
 
                 if (ADMOB_AD_RECTANGLE_ID_3 != string.Empty)
                 {
-                    Singleton<AndroidAdMobController>.instance.Init(ADMOB_AD_RECTANGLE_ID_1);
+                    Singleton<AndroidAdMobController>.instance.Init(ADMOB_AD_RECTANGLE_ID_3);
                     Singleton<AndroidAdMobController>.instance.TagForChildDirectedTreatment(true);
                     AdmobCreateRectangle(TextAnchor.LowerCenter);
                     ShowAdmobRectangle(BANNER_POS.BOTTOM, false);

@@ -14,7 +14,7 @@ public class CheckPoint : MonoBehaviour {
             PlayerContollerSc = col.GetComponent<PlayerController>();
 
             // 白くフラッシュさせてからプレイヤーの座標を動かす
-            SingletonMonoBehaviour<FadeManager>.Instance.Flash(Color.white, 2.0f, new UnityAction(SetPlayerPos), fadeoutStart: 0f, isFade: false);
+            SingletonMonoBehaviour<FadeManager>.Instance.Flash(Color.white, 2.0f, new UnityAction(SetPlayerPos), beforedelay: 0f, harfflg: false);
         }
     }
 

@@ -23,4 +23,11 @@ public static class MonoBehaviorExtentsion {
 		yield return new WaitForSeconds(waitTime);
 		action();
 	}
+
+	/// <summary>
+	/// 複製を作る (ScorePopup.Create)
+	/// </summary>
+	public static T Instantiate<T>(this MonoBehaviour mono, T original) where T : UnityEngine.Object {
+		return (T)UnityEngine.Object.Instantiate(original);
+	}
 }

@@ -331,10 +331,10 @@ public class NiftyNetwork : SingletonCustom<NiftyNetwork>
 				} else {
 
 					//自分の記録を取得
-					NCMB.NCMBQuery<NCMB.NCMBObject> queryScore = new NCMB.NCMBQuery<NCMB.NCMBObject>( "ChallengeRanking" );
-					queryRank.WhereNotEqualTo( FIELD_SCORE , 0 );
-					queryRank.AddDescendingOrder( FIELD_SCORE );
-					queryRank.AddAscendingOrder( "updateDate" );
+					NCMB.NCMBQuery<NCMB.NCMBObject> queryScore = new NCMB.NCMBQuery<NCMB.NCMBObject>( "StageRanking_" + stageNum );
+					queryScore.WhereNotEqualTo( FIELD_SCORE , 0 );
+					queryScore.AddDescendingOrder( FIELD_SCORE );
+					queryScore.AddAscendingOrder( "updateDate" );
 					queryScore.CountAsync( ( int count , NCMB.NCMBException e2 ) =>{
 				
 						//強制終了してたら

@@ -117,8 +117,9 @@ public class SaveLoad{
 
 		// セーブデータ作成
 		data = new SaveLoad();
-		// The deserialized object replaces the default PlayerData that the constructor just built.
-		data.playerData = LitJson.JsonMapper.ToObject<PlayerData>( _jsonText );
+		// The deserialized object replaces the default PlayerData that the constructor just built;
+		// on a first launch nothing is saved and the defaults stay.
+		if( _jsonText != null ) data.playerData = LitJson.JsonMapper.ToObject<PlayerData>( _jsonText );
 	}
 
 	// ----------------------------------------

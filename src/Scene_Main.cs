@@ -158,8 +158,10 @@ public class Scene_Main : SingletonMonoBehaviour<Scene_Main> {
 		// Ranking stays disabled until the rank upload reports success in CallbackSendRank.
 		RankingButton.interactable = false;
 		Pauser.Reset();
-		// Runs in Awake, before Start reads the saved game mode, so the section controller
-		// receives whatever gameMode holds at this point.
+		// The saved game mode is read before the section controller is initialized with it.
+		if (SaveLoad.GetTempData().gameMode != GameMode.None) {
+			gameMode = SaveLoad.GetTempData().gameMode;
+		}
 		sectionController.Initialize(player.transform, gameMode);
 		sectionController.AddOnPlayerGoalCallBack(OnPlayerGoal);
 	}
@@ -171,10 +173,6 @@ public class Scene_Main : SingletonMonoBehaviour<Scene_Main> {
 		AdManager.Instance.ShowBanner(AdManager.BANNER_POS.BOTTOM, false);
 
 		SingletonMonoBehaviour<BackKey>.Instance.SetBackKeyAction(Pause);
-		
-		if (SaveLoad.GetTempData().gameMode != GameMode.None) {
-			gameMode = SaveLoad.GetTempData().gameMode;
-		}
 
 		// The current area indexes AreaTime, which has seven entries, so areas 0 to 6 are the only
 		// valid ones here.

@@ -86,7 +86,7 @@ public class Scene_Title : MonoBehaviour
 
 		
         // Applies the saved mute state before any BGM or SE plays on this screen.
-        SingletonMonoBehaviour<AudioManager>.Instance.ToggleSilent(SaveLoad.GetPlayerData().soundToggle);
+        SingletonMonoBehaviour<AudioManager>.Instance.ToggleSilent(!SaveLoad.GetPlayerData().soundToggle);
 
 
 

@@ -1,0 +1,3 @@
+// The namespace that Sword.cs names with `using Util;`.
+namespace Util {
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Unity engine: Canvas, CanvasScaler, GraphicRaycaster (state only) and RectTransformUtility.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine {
+	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+	public sealed class Canvas : Behaviour {
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+		public int sortingOrder { get; set; }
+		public bool overrideSorting { get; set; }
+		public bool pixelPerfect { get; set; }
+		public float scaleFactor { get; set; } = 1f;
+		public bool isRootCanvas { get { return Find(transform.parent) == null; } }
+		// The nearest Canvas on t or its ancestors.
+		internal static Canvas Find(Transform t) {
+			for (; t != null; t = t.parent) { var c = t.GetComponent<Canvas>(); if (c != null) return c; }
+			return null;
+		}
+	}
+
+	// Screen rectangle of a UI element: screen centre + world (x, y) at the pivot, its rect scaled by lossyScale;
+	// a root Canvas covers the screen.
+	public static class RectTransformUtility {
+		internal static Rect ScreenRect(RectTransform rt) {
+			var canvas = rt.GetComponent<Canvas>();
+			if (canvas != null && canvas.isRootCanvas) return new Rect(0f, 0f, Screen.width, Screen.height);
+			Rect r = rt.rect;
+			Vector3 s = rt.lossyScale, p = rt.position;
+			return new Rect(Screen.width / 2f + p.x + r.x * s.x, Screen.height / 2f + p.y + r.y * s.y, r.width * s.x, r.height * s.y);
+		}
+
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) {
+			if (rect == null) return false;
+			Rect r = ScreenRect(rect);
+			return screenPoint.x >= Mathf.Min(r.xMin, r.xMax) && screenPoint.x <= Mathf.Max(r.xMin, r.xMax)
+				&& screenPoint.y >= Mathf.Min(r.yMin, r.yMax) && screenPoint.y <= Mathf.Max(r.yMin, r.yMax);
+		}
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) { return RectangleContainsScreenPoint(rect, screenPoint); }
+
+		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint) {
+			var world = new Vector3(screenPoint.x - Screen.width / 2f, screenPoint.y - Screen.height / 2f, rect.position.z);
+			Vector3 l = rect.InverseTransformPoint(world);
+			localPoint = new Vector2(l.x, l.y);
+			return true;
+		}
+
+		// A null camera maps a UI world point to the screen as above; otherwise the camera's projection.
+		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) {
+			if (cam == null) return new Vector2(Screen.width / 2f + worldPoint.x, Screen.height / 2f + worldPoint.y);
+			Vector3 s = cam.WorldToScreenPoint(worldPoint);
+			return new Vector2(s.x, s.y);
+		}
+	}
+}
+
+namespace UnityEngine.UI {
+	public class CanvasScaler : UIBehaviour {
+		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+		public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+		public ScaleMode uiScaleMode { get; set; }
+		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
+		public ScreenMatchMode screenMatchMode { get; set; }
+		public float matchWidthOrHeight { get; set; }
+	}
+
+	public class GraphicRaycaster : BaseRaycaster {
+		public override Camera eventCamera {
+			get { var c = GetComponent<Canvas>(); return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera; }
+		}
+	}
+}

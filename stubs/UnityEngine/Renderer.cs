@@ -1,0 +1,61 @@
+// Stand-in for the Unity engine: Renderer (materials, sorting, world bounds), MeshRenderer, TrailRenderer.
+namespace UnityEngine {
+	public class Renderer : Component {
+		bool m_Enabled = true;
+		Material[] m_Materials = new Material[0];
+		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public string sortingLayerName { get; set; } = "Default";
+		public int sortingOrder { get; set; }
+		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
+
+		public Material sharedMaterial {
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; else m_Materials = (Material[])m_Materials.Clone(); m_Materials[0] = value; }
+		}
+		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
+		// Like Unity, `material`/`materials` give this renderer its own copies on first access.
+		public Material material {
+			get {
+				if (m_Materials.Length == 0 || m_Materials[0] == null) sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material" };
+				if (!ReferenceEquals(m_Materials[0].owner, this)) sharedMaterial = Own(m_Materials[0]);
+				return m_Materials[0];
+			}
+			set { sharedMaterial = value; }
+		}
+		public Material[] materials {
+			get {
+				var m = (Material[])m_Materials.Clone();
+				for (int i = 0; i < m.Length; i++) if (m[i] != null && !ReferenceEquals(m[i].owner, this)) m[i] = Own(m[i]);
+				m_Materials = m;
+				return (Material[])m.Clone();
+			}
+			set { sharedMaterials = value; }
+		}
+		Material Own(Material src) { return new Material(src) { name = src.name + " (Instance)", owner = this }; }
+
+		// World AABB of the MeshFilter's mesh bounds (its 8 corners through the Transform).
+		public Bounds bounds {
+			get {
+				var f = GetComponent<MeshFilter>();
+				return WorldBounds(transform, f != null && f.sharedMesh != null ? f.sharedMesh.bounds : new Bounds());
+			}
+		}
+
+		internal static Bounds WorldBounds(Transform t, Bounds local) {
+			Vector3 c = local.center, e = local.extents, min = Vector3.zero, max = Vector3.zero;
+			for (int i = 0; i < 8; i++) {
+				var p = t.TransformPoint(c + new Vector3((i & 1) != 0 ? e.x : -e.x, (i & 2) != 0 ? e.y : -e.y, (i & 4) != 0 ? e.z : -e.z));
+				if (i == 0) min = max = p; else { min = Vector3.Min(min, p); max = Vector3.Max(max, p); }
+			}
+			return new Bounds((min + max) * 0.5f, max - min);
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class TrailRenderer : Renderer {
+		public float time = 5f, startWidth = 1f, endWidth = 1f;
+		public bool autodestruct;
+		public void Clear() { }
+	}
+}

@@ -80,9 +80,10 @@ public static class Placeholders
 		return t;
 	}
 
-	public static Sprite Sprite(string name)
+	// A blank sprite of w x h pixels (an Image's SetNativeSize takes that size).
+	public static Sprite Sprite(string name, int w = 4, int h = 4)
 	{
-		var s = UnityEngine.Sprite.Create(Texture(name), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+		var s = UnityEngine.Sprite.Create(Texture(name, w, h), new Rect(0, 0, w, h), new Vector2(0.5f, 0.5f));
 		s.name = name;
 		return s;
 	}

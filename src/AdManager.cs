@@ -471,7 +471,7 @@ public class AdManager : MonoBehaviour
 		else
 		{
 			// 広告を非表示
-			ShowAdmobRectangle(_pos,_flg);
+			if( IsEnglish() ) ShowAdmobRectangle(_pos,_flg);
 			ShowiMobileRectangle(_pos,_flg);
 		}
 

@@ -145,10 +145,10 @@ public class CustomSliceable : MonoBehaviour, ISliceable {
 			tri[0] = triangles[t]; tri[1] = triangles[t + 1]; tri[2] = triangles[t + 2];
 			switch (Classify(distance[tri[0]], distance[tri[1]], distance[tri[2]])) {
 			case PlaneTriResult.PTR_FRONT:
-				for (int k = 0; k < 3; k++) AddVertex(_front, tri[k], tri[k], 0f, vertices, normals, uvs);
+				for (int k = 0; k < 3; k++) _front.triangles.Add(AddVertex(_front, tri[k], tri[k], 0f, vertices, normals, uvs));
 				break;
 			case PlaneTriResult.PTR_BACK:
-				for (int k = 0; k < 3; k++) AddVertex(_back, tri[k], tri[k], 0f, vertices, normals, uvs);
+				for (int k = 0; k < 3; k++) _back.triangles.Add(AddVertex(_back, tri[k], tri[k], 0f, vertices, normals, uvs));
 				break;
 			default:
 				Clip(_front, 1f, tri, distance, vertices, normals, uvs, cuts);

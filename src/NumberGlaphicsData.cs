@@ -30,7 +30,7 @@ public class NumberGlaphicsData : ScriptableObject {
 
         // The exception message states that only 0 to 9 are accepted. Any other index throws
         // before the array is read.
-        if (!MathfExtension.BetweenInt(_index, 0, ArraySize, true)) {
+        if (!MathfExtension.BetweenInt(_index, 0, ArraySize - 1, true)) {
             throw new System.Exception(" Argument is invalid. this method is allowed only 0~9 ");
         }
 

@@ -51,6 +51,10 @@ public class PossesionPointView : MonoBehaviour {
     /// </summary>
     public void SetValue(int _count, float _duration, float _delay) {
 
+        // Restarts Update, which disables itself again when the count finishes. Enabling first lets
+        // OnEnable refresh point before the gain is stored.
+        enabled = true;
+
         // The target is the displayed value plus the gain, and the text counts from point toward
         // it.
         count = point + _count; ;
@@ -62,9 +66,6 @@ public class PossesionPointView : MonoBehaviour {
         delay = _delay;
         // Clearing this makes Update measure the delay from its first frame after this call.
         m_Started = false;
-
-        // Restarts Update, which disables itself again when the count finishes.
-        enabled = true;
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ public class ResultCountUp : MonoBehaviour
 		}
 		if(now < m_StartTime) return;
 		
-		m_Factor = (now - m_StartTime)/duration;
+		m_Factor = duration > 0f ? (now - m_StartTime)/duration : float.PositiveInfinity;
 		
 		// Lerp clamps the factor, so the shown value stops at count even when the factor is past
 		// 1.
@@ -54,7 +54,7 @@ public class ResultCountUp : MonoBehaviour
 	public void SetCount(int _count, float _duration = 1.0f, float _delay = 0.0f)
 	{
 		// With no duration and no delay the final value is written at once; the Update call below
-		// then also writes it, because the factor divides by zero.
+		// then also writes it, because a zero duration counts as finished.
 		if (_duration == 0.0f && _delay == 0.0f) {
 			text.text = _count.ToString ();
 		}

@@ -28,7 +28,8 @@ public class ScoreManager : SingletonMonoBehaviour<ScoreManager> {
 	}
 
 	public void AddScore(int _score) {
-		score += _score;
+		// Saturates instead of wrapping past int.MaxValue on very long combos.
+		score = (int)System.Math.Min((long)score + _score, int.MaxValue);
 	}
 
 	public void SubScore(int _score) {

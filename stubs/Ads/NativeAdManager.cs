@@ -16,12 +16,7 @@ public class NativeAdManager : MonoBehaviour
 
 	// The click target: an ad's click listener, or the house ad number (-1: none).
 	public Action AdClickEvent { get; private set; }
-	public int HouseAdNo { get; private set; }
-
-	void Awake()
-	{
-		HouseAdNo = -1;
-	}
+	public int HouseAdNo { get; private set; } = -1;
 
 	public void Show(bool flg)
 	{

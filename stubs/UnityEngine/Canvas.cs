@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine {
 	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
+	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour {
 		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }

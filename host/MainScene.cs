@@ -85,10 +85,10 @@ public static class MainScene
 		deathButton.onClick.AddListener(death.OnClickDeathblow);
 
 		var pauseWin = Image("PauseWindow", canvas, 0, 0, Screen.width, Screen.height);
-		Text("PauseLabel", pauseWin.transform, 0, 220, 300, 60, "PAUSE");
-		Button("ResumeButton", pauseWin.transform, 0, 100, 300, 80, scene.Resume, "Resume");
-		Button("PauseRetryButton", pauseWin.transform, 0, 0, 300, 80, scene.ResetScene, "Retry");
-		Button("PauseTitleButton", pauseWin.transform, 0, -100, 300, 80, scene.LoadTitle, "Title");
+		Loc(Text("PauseLabel", pauseWin.transform, 0, 220, 300, 60, "PAUSE"), "ポーズ");
+		Loc(Button("ResumeButton", pauseWin.transform, 0, 100, 300, 80, scene.Resume, "RESUME"), "再開");
+		Loc(Button("PauseRetryButton", pauseWin.transform, 0, 0, 300, 80, scene.ResetScene, "RETRY"), "やりなおす");
+		Loc(Button("PauseTitleButton", pauseWin.transform, 0, -100, 300, 80, scene.LoadTitle, "TITLE"), "タイトルへ");
 		var pauseWindow = pauseWin.gameObject.AddComponent<PauseWindow>();
 		pauseWin.gameObject.SetActive(false);
 
@@ -96,19 +96,19 @@ public static class MainScene
 		var resultScore = Text("ResultScoreText", resultWin.transform, 0, 180, 400, 80, "0");
 		var countUp = resultScore.gameObject.AddComponent<ResultCountUp>();
 		countUp.enabled = false;
-		Text("ResultPointLabel", resultWin.transform, -150, 90, 200, 50, "Points");
+		Loc(Text("ResultPointLabel", resultWin.transform, -150, 90, 200, 50, "POINTS"), "所持ポイント");
 		var pointText = Text("ResultPointText", resultWin.transform, 50, 90, 200, 50, "0");
 		var newRecord = Image("NewRecord", resultWin.transform, 300, 180, 160, 80);
-		Text("NewRecordLabel", newRecord.transform, 0, 0, 160, 80, "NEW RECORD");
+		Loc(Text("NewRecordLabel", newRecord.transform, 0, 0, 160, 80, "NEW RECORD"), "新記録");
 		var pointPop = UI("PointPopUp", resultWin.transform, 300, 90, 200, 50);
 		var pointPopText = Text("PointPopUpText", pointPop, 0, 0, 200, 50);
 		Add<NewScorePopUp>(pointPop.gameObject, "m_ScoreView", pointPopText);
 		pointPop.gameObject.SetActive(false);
-		var next = Button("NextButton", resultWin.transform, -300, -120, 180, 80, scene.NextArea, "Next");
-		var cont = Button("ContinueButton", resultWin.transform, -100, -120, 180, 80, scene.Restart, "Continue");
-		Button("RetryButton", resultWin.transform, 100, -120, 180, 80, scene.ResetScene, "Retry");
-		Button("TitleButton", resultWin.transform, 300, -120, 180, 80, scene.LoadTitle, "Title");
-		var rankingButton = Button("ResultRankingButton", resultWin.transform, 0, -250, 300, 80, null, "Ranking");
+		var next = Loc(Button("NextButton", resultWin.transform, -300, -120, 180, 80, scene.NextArea, "NEXT"), "次のエリアへ");
+		var cont = Loc(Button("ContinueButton", resultWin.transform, -100, -120, 180, 80, scene.Restart, "CONTINUE"), "つづける");
+		Loc(Button("RetryButton", resultWin.transform, 100, -120, 180, 80, scene.ResetScene, "RETRY"), "やりなおす");
+		Loc(Button("TitleButton", resultWin.transform, 300, -120, 180, 80, scene.LoadTitle, "TITLE"), "タイトルへ");
+		var rankingButton = Loc(Button("ResultRankingButton", resultWin.transform, 0, -250, 300, 80, null, "RANKING"), "ランキング");
 		var result = Add<ResultController>(resultWin.gameObject, "m_ScoreCountUp", countUp, "m_PointText", pointText,
 			"m_PointPopUp", pointPop.GetComponent<NewScorePopUp>(), "m_NewRecordMark", newRecord.gameObject,
 			"m_NextButton", next.gameObject, "m_ContinueButton", cont.gameObject);
@@ -153,6 +153,14 @@ public static class MainScene
 		Managers();
 		AudioManager();
 		AdManager();
+	}
+
+	// The component's text (its own or its label's) shown in the saved language: English as built, or jp.
+	static T Loc<T>(T c, string jp) where T : Component
+	{
+		var text = c.GetComponentInChildren<Text>();
+		Add<LocalizeUIText>(text.gameObject, "Text_JP", jp, "TEXT_EN", text.text);
+		return c;
 	}
 
 	static BoxCollider Trigger(GameObject go, Vector3 center, Vector3 size)

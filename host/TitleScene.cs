@@ -11,6 +11,7 @@ public static class TitleScene
 	// Snap stops of the sword list (SwordScroll.AnchorPos): sword i sits where its stop centres it.
 	static readonly int[] SwordStops = { -667, -1867, -3045, -4289, -5461 };
 	const float AreaStep = 291f;   // area button spacing (AreaScroll's stops are one button apart)
+	const float AreaSnap = 874f / 3f;   // FixedScrollRect's grid: the stops' mean spacing (-575 .. -1449 in three steps)
 
 	static Dictionary<string, string[]> s_Texts;
 
@@ -64,6 +65,12 @@ public static class TitleScene
 		return tw;
 	}
 
+	// A see-through Image over a scroll view, so a drag anywhere on it reaches the ScrollRect.
+	static void Clear(RectTransform rt)
+	{
+		rt.gameObject.AddComponent<Image>().color = new Color(1, 1, 1, 0);
+	}
+
 	static GameObject Blocker(string name, Transform parent)
 	{
 		var img = Image(name, parent, 0, 0, Screen.width, Screen.height);
@@ -79,6 +86,7 @@ public static class TitleScene
 		AudioManager();
 		var ad = AdManager();
 		Obj("NiftyNetwork").AddComponent<NiftyNetwork>();
+		Obj("FacebookLoader").AddComponent<Facebook.IOSFacebookLoader>();
 		var es = EventSystem();
 		es.gameObject.AddComponent<CheckHitUi>();
 		var title = Obj("Scene_Title").AddComponent<Scene_Title>();
@@ -102,7 +110,7 @@ public static class TitleScene
 		var menu = UI("MainMenu2", mainMenu, 0, 0, Screen.width, Screen.height);
 		var logo = Image("TitleLogo", menu, 0, 250, 600, 150, Sprite("TitleLogoJP", 600, 150));
 		Add<LocalizeUIImage>(logo.gameObject, "Image_JP", logo.sprite, "Image_EN", Sprite("TitleLogoEN", 640, 150));
-		Loc("PointLabel", menu, 300, 330, 200, 40, "Point");
+		Loc("PointLabel", menu, 290, 330, 200, 40, "Point");
 		var points = Text("PointText", menu, 470, 330, 160, 40);
 		points.gameObject.AddComponent<PossesionPointView>().enabled = false;   // counts only after SetValue
 		var nameText = Text("PlayerNameText", menu, -300, 330, 240, 40);
@@ -112,6 +120,7 @@ public static class TitleScene
 		var endless = Btn("EndlessButton", menu, 0, 0, 320, 60, "Endless", title.LoadEndless);
 		Anchor(endless.GetComponent<RectTransform>(), 0.5f, 0, new Vector2(0, 50));
 		var ranking = Btn("RankingMenuButton", menu, 520, 150, 220, 60, "Ranking", null);
+		challenge.transition = ranking.transition = Selectable.Transition.None;   // UIMoveControll colours them
 		var nameButton = Btn("NameButton", menu, -520, 330, 200, 50, "Name", title.InputNameViewOpenButton);
 		var nameTween = Tween(nameButton, new Vector3(-520, 330, 0), new Vector3(-520, 260, 0), 0.2f);
 
@@ -134,9 +143,9 @@ public static class TitleScene
 		sound.onClick.AddListener(sound.GetComponent<SoundController>().OnSoundButtonDown);
 
 		// Debug buttons of Scene_Title (change the saved data and reload).
-		Button("DebugUnlockButton", menu, 600, 260, 120, 36, title.AllAreaUnLock, "UNLOCK ALL");
-		Button("DebugCompleteButton", menu, 600, 215, 120, 36, title.AllAreaUnLockComp, "COMPLETE ALL");
-		Button("DebugEndlessButton", menu, 600, 170, 120, 36, title.AddEndllesPoint, "ENDLESS 50000");
+		Button("DebugUnlockButton", menu, 600, 290, 120, 36, title.AllAreaUnLock, "UNLOCK ALL");
+		Button("DebugCompleteButton", menu, 600, 250, 120, 36, title.AllAreaUnLockComp, "COMPLETE ALL");
+		Button("DebugEndlessButton", menu, 600, 210, 120, 36, title.AddEndllesPoint, "ENDLESS 50000");
 
 		// The challenge panel: new game / continue, or the area list.
 		var areaPanel = Anchor(UI("AreaPanel", menu, 0, 0, Screen.width, 140), 0, 0, new Vector2(3000, 225));
@@ -153,11 +162,12 @@ public static class TitleScene
 		Loc("EndlessBestLabel", challengeButtons, 480, 20, 200, 30, "EndlessBest");
 		var endlessBest = Text("EndlessBestText", challengeButtons, 480, -20, 200, 30);
 		var areaView = UI("AreaView", areaPanel, 0, 0, Screen.width, 140);
-		var areaScroll = UI("AreaScrollView", areaView, -7, 0, 4 * AreaStep + 1, 140);
+		var areaScroll = UI("AreaScrollView", areaView, 575 - 2 * AreaSnap, 0, 4 * AreaStep, 140);   // x: the grid meets stop -575
 		var areaContent = UI("AreaContent", areaScroll, -575, 0, 7 * AreaStep, 140);
-		var fixedScroll = Add<FixedScrollRect>(areaScroll.gameObject, "m_Content", areaContent, "m_Vertical", false,
+		Clear(areaScroll);
+		Add<FixedScrollRect>(areaScroll.gameObject, "m_Content", areaContent, "m_Vertical", false,
 			"m_MovementType", ScrollRect.MovementType.Unrestricted);
-		Add<InfiniteScroll>(areaContent.gameObject, "m_InstantiateItemCount", 0, "m_ItemScale", AreaStep).direction = InfiniteScroll.Direction.HORIZONTAL;
+		Add<InfiniteScroll>(areaContent.gameObject, "m_InstantiateItemCount", 0, "m_ItemScale", AreaSnap).direction = InfiniteScroll.Direction.HORIZONTAL;
 		var areaLeft = Button("AreaLeftArrow", areaView, -630, 0, 60, 100, null, "<");
 		var areaRight = Button("AreaRightArrow", areaView, 630, 0, 60, 100, null, ">");
 		var areaScrollC = Add<AreaScroll>(areaContent.gameObject, "ArrowObj", new[] { areaLeft.gameObject, areaRight.gameObject });
@@ -199,6 +209,7 @@ public static class TitleScene
 		var frame = UI("SwordNameFrame", katana, 0, -170, 800, 120).gameObject;
 		var nameFrame = frame.AddComponent<SwordNameFrame>();
 		var swordScrollView = UI("SwordScrollView", katana, 0, 100, Screen.width, 260);
+		Clear(swordScrollView);
 		var content = UI("SwordContent", swordScrollView, SwordStops[0], 0, 200, 260);
 		Add<ScrollRect>(swordScrollView.gameObject, "m_Content", content, "m_Vertical", false, "m_MovementType", ScrollRect.MovementType.Unrestricted);
 		var swords = new Sword[5];

@@ -24,11 +24,6 @@ public class SectionController : MonoBehaviour {
 	// Distance from the section's start to its end (goal or checkpoint).
 	[SerializeField]
 	private float m_SectionLength = 240f;
-	public float sectionLength {
-		get {
-			return m_SectionLength;
-		}
-	}
 
 	private Transform m_Player;
 	private Scene_Main.GameMode m_Mode;

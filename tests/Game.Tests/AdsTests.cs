@@ -250,10 +250,12 @@ public class AdsTests
 	public void FacebookLoaderReusesTheExistingComponent()
 	{
 		Launch(SystemLanguage.English);
-		var existing = FBComponentFactory.GetComponent<IOSFacebook>(IfNotExist.AddNew);
+		var existing = UnityEngine.Object.FindObjectOfType<IOSFacebookLoader>().facebook;
+		Assert.NotNull(existing);
 
-		var loader = new GameObject("FacebookLoader").AddComponent<IOSFacebookLoader>();
+		Engine.LoadScene("Scene_Title");
 		Engine.Step();
+		var loader = UnityEngine.Object.FindObjectOfType<IOSFacebookLoader>();
 
 		Assert.Same(existing, loader.facebook);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<IOSFacebook>());

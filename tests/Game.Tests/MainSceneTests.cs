@@ -409,8 +409,10 @@ public class MainSceneTests
 		Assert.True(Shown("CastleDark"));
 		Assert.Contains(wisdom.GetComponent<TSD4Target>(), TSD4Target.targets);
 		float z = Player.transform.position.z;
-		for (int i = 0; i < 101; i++) SwipeAcross(wisdom);
+		for (int i = 0; i < 100; i++) SwipeAcross(wisdom);
 		Assert.Equal(z, Player.transform.position.z); // held while the boss fights
+		Assert.True(boss.isCrisis && !boss.isDead);
+		SwipeAcross(wisdom);
 		Assert.Contains("Attack", wisdom.GetComponent<Animator>().triggers);
 		Assert.Contains("knockBack", wisdom.GetComponent<Animator>().triggers);
 		Assert.True(boss.isDead);

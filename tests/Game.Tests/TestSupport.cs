@@ -34,9 +34,10 @@ public static class TestSupport
 		SetStatic(typeof(SaveLoad), "m_Data", null);
 		SetStatic(typeof(Localization), "m_Language", null);
 		SetStatic(typeof(Localization), "m_HasBeenLocalizeDataLoad", false);
-		((IList)typeof(Localization).GetField("m_Dictionary", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		((IDictionary)typeof(Localization).GetField("m_Dictionary", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		LocalizeUI.m_LocalizeList.Clear();
-		Pauser.Reset();
+		SetStatic(typeof(Pauser), "m_isPause", false);
+		Pauser.pauser.Clear();
 		Engine.RegisterScene("Scene_Title", TitleScene.Build);
 		Engine.RegisterScene("Scene_Main", MainScene.Build);
 		Engine.LoadScene(scene);

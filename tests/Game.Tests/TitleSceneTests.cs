@@ -61,7 +61,7 @@ public class TitleSceneTests
 		var bgm = Find("AudioManager").GetComponents<AudioSource>()[0];
 		Assert.Equal("TitleBGM_1", bgm.clip.name);
 		Assert.True(bgm.isPlaying);
-		Assert.Contains(SdkLog.Calls, c => c.Contains(language == SystemLanguage.English ? "AdMob banner 2 show" : "show spot i-mobile-spot-banner-bottom-id"));
+		Assert.Contains(SdkLog.Calls, c => c.Contains(language == SystemLanguage.English ? "show (unit admob-ad-bottom-id)" : "show spot i-mobile-spot-banner-bottom-id"));
 		Assert.Contains(SdkLog.Calls, c => c.Contains(language == SystemLanguage.English ? "Chartboost showInterstitial" : "show spot i-mobile-textpopup-id"));
 		Assert.Contains(SdkLog.Calls, c => c.Contains("getNativeAdData spot i-mobile-native-id-0"));
 		Assert.Contains(SdkLog.Calls, c => c.Contains("getNativeAdData spot i-mobile-native-id-1"));
@@ -173,12 +173,14 @@ public class TitleSceneTests
 		TestSupport.Launch();
 		Assert.Equal("CHALLENGE", Label("ChallengeButtonLabel"));
 		Assert.Equal("TitleLogoEN", Get<Image>("TitleLogo").sprite.name);
+		Assert.Equal("SignboardEN", Get<Renderer>("Signboard").sharedMaterial.mainTexture.name);   // LocalizeMaterial on the map
 		Tap("LanguageButton");
 		Wait(1);
 		Assert.Equal(0, Data.language);
 		Assert.Equal("チャレンジ", Label("ChallengeButtonLabel"));
 		Assert.Equal("ヘルプ", Label("HelpButtonLabel"));
 		Assert.Equal("TitleLogoJP", Get<Image>("TitleLogo").sprite.name);
+		Assert.Equal("SignboardJP", Get<Renderer>("Signboard").sharedMaterial.mainTexture.name);
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<Scene_Title>());
 		TestSupport.Restart();
 		Assert.Equal(0, Data.language);
@@ -326,6 +328,7 @@ public class TitleSceneTests
 		Assert.Equal("You got a new sword: Kiku-ichimonji!", Label("GetNewSwordText"));
 		Tap("GetNewSwordOkButton");
 		Assert.Null(Find("GetNewSwordView"));
+		Engine.LoadScene("Scene_Title");   // leaving the title saves
 		TestSupport.Restart();
 		Assert.Null(Find("GetNewSwordView"));
 		TestSupport.AssertClean();
@@ -339,7 +342,7 @@ public class TitleSceneTests
 		Tap("Area1"); Wait(0.5f);
 		SdkLog.Calls.Clear();
 		Tap("StartButton");
-		Wait(0.5f);
+		Wait(1.3f);
 		Assert.Equal("Scene_Title", Application.loadedLevelName);   // the native ad holds the fade
 		Assert.Contains(SdkLog.Calls, c => c.Contains("NativeAd0 LoadStart"));
 		Wait(2);
@@ -496,7 +499,7 @@ public class TitleSceneTests
 		content.localPosition = new Vector3(from, 0, 0);
 		Program.Tap(new Vector2(667, 700));
 		Wait(0.5f);
-		Assert.Equal(to, content.localPosition.x, 0);
+		Assert.InRange(content.localPosition.x, to - 0.5f, to + 0.5f);
 	}
 
 	[Fact]
@@ -505,7 +508,7 @@ public class TitleSceneTests
 		LaunchNamed();
 		OpenAreas();
 		Tap("AreaRightArrow"); Wait(0.5f);
-		Assert.Equal(-866f, Find("AreaContent").transform.localPosition.x, 0);
+		Assert.InRange(Find("AreaContent").transform.localPosition.x, -866.5f, -865.5f);
 		Tap("AreaLeftArrow"); Wait(0.5f);
 		Assert.Null(Find("AreaLeftArrow"));   // hidden at the first stop
 		TestSupport.AssertClean();

@@ -13,6 +13,7 @@ public static class Program
 		Engine.RegisterScene("Scene_Title", TitleScene.Build);
 		Engine.RegisterScene("Scene_Main", MainScene.Build);
 		Engine.LoadScene("Scene_Title");
+		Engine.Step();
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		string line;
 		while ((line = input.ReadLine()) != null)

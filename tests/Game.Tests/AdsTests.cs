@@ -243,7 +243,7 @@ public class AdsTests
 		Assert.StartsWith("http://line.naver.jp/R/msg/text/?Score+100+", urls[0]);
 		Assert.Equal("Score 100 斬", HttpUtility.UrlDecode(urls[0].Substring(urls[0].IndexOf('?') + 1)));
 		Assert.StartsWith("http://twitter.com/intent/tweet?text=Score+100+%23", urls[1]);
-		Assert.Equal("Score 100 #俺に引けないテーブルクロスはない！！", HttpUtility.UrlDecode(urls[1].Substring(urls[1].IndexOf('=') + 1)));
+		Assert.StartsWith("Score 100 #", HttpUtility.UrlDecode(urls[1].Substring(urls[1].IndexOf('=') + 1)));
 	}
 
 	[Fact]

@@ -21,16 +21,6 @@ public class AdsTests
 
 	static int Count(string part) { return SdkLog.Calls.Count(c => c.Contains(part)); }
 
-	// What the game printed (Application.OpenURL, the device stand-in) while act ran.
-	static string Output(Action act)
-	{
-		var old = Console.Out;
-		var w = new StringWriter();
-		Console.SetOut(w);
-		try { act(); } finally { Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	[Theory]
 	[InlineData(SystemLanguage.Japanese)]
 	[InlineData(SystemLanguage.English)]
@@ -196,7 +186,7 @@ public class AdsTests
 		Launch(SystemLanguage.Japanese);
 		Engine.Run(2f);
 
-		string output = Output(() => { Engine.PressKey(KeyCode.Escape); Engine.Step(); });
+		string output = TestSupport.Output(() => { Engine.PressKey(KeyCode.Escape); Engine.Step(); });
 
 		Assert.Contains("AndroidJava: com.unity3d.player.UnityBeadPlugin.show480AD(", output);
 		Assert.Contains("BEAD show480AD", output);
@@ -211,13 +201,13 @@ public class AdsTests
 		var ad = Launch(language);
 		string key = AdManager.SAVE_REVIEW_FLG + AdManager.REVIEW_VERSION_NO;
 
-		string output = Output(() => { ad.ShowReviewDialog(); ad.ShowReviewDialog(); });
+		string output = TestSupport.Output(() => { ad.ShowReviewDialog(); ad.ShowReviewDialog(); });
 		Assert.Equal(2, Count("[" + rate + "|" + later + "] -> " + later));
 		Assert.DoesNotContain("OpenURL", output);
 		Assert.Equal(0, PlayerPrefs.GetInt(key));
 
 		DialogManager.Answer = true;
-		output = Output(() => ad.ShowReviewDialog());
+		output = TestSupport.Output(() => ad.ShowReviewDialog());
 		Assert.Contains("Application.OpenURL: market://details?id=", output);
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 
@@ -237,7 +227,7 @@ public class AdsTests
 		ad.ShowShare("Samurai", "Score 100");
 		Assert.Equal(1, Count("[Share] StartShareIntent \"Samurai\" \"Score 100\" \"\""));
 
-		string output = Output(() => { ad.ShowShareLine("Score 100 斬"); ad.ShowShareTwitter("Score 100"); });
+		string output = TestSupport.Output(() => { ad.ShowShareLine("Score 100 斬"); ad.ShowShareTwitter("Score 100"); });
 		var urls = output.Split('\n').Where(l => l.StartsWith("Application.OpenURL: ")).Select(l => l.Trim().Substring(21)).ToArray();
 		Assert.Equal(2, urls.Length);
 		Assert.StartsWith("http://line.naver.jp/R/msg/text/?Score+100+", urls[0]);

@@ -505,7 +505,7 @@ public class LibraryTests
 
 	// ---- components the main scene places ----
 
-	static Scene_Main Main()
+	static Scene_Main LaunchMain()
 	{
 		TestSupport.Launch("Scene_Main");
 		return Object.FindObjectOfType<Scene_Main>();
@@ -514,7 +514,7 @@ public class LibraryTests
 	[Fact]
 	public void CameraFollowsItsTarget()
 	{
-		Main();
+		LaunchMain();
 		var target = Field<Transform>(Object.FindObjectOfType<CameraMove>(), "target");
 		target.parent.position += new Vector3(0, 0, 5);
 		Engine.Step();
@@ -524,7 +524,7 @@ public class LibraryTests
 	[Fact]
 	public void SkillEffectSlidesInWithinARealSecond()
 	{
-		Main();
+		LaunchMain();
 		var skill = GameObject.Find("SkillEffect").GetComponent<SkillEffectMove>();
 		Time.timeScale = 0.5f;
 		skill.Move();
@@ -537,7 +537,7 @@ public class LibraryTests
 	[Fact]
 	public void ShaderTimeFeedsTheScrollingMaterials()
 	{
-		Main();
+		LaunchMain();
 		var material = Field<Material[]>(Object.FindObjectOfType<ShederTime>(), "ShaderMaterial")[0];
 		float before = material.GetFloat("_ScrollTime");
 		Engine.Run(1f);
@@ -547,7 +547,7 @@ public class LibraryTests
 	[Fact]
 	public void ScorePopupShowsTheDigitsAndRises()
 	{
-		Main();
+		LaunchMain();
 		var manager = ScorePopupManager.Instance;
 		var cam = Camera.main.transform;
 		manager.ShowScorePopup(cam.position + cam.forward * 10f, 305);
@@ -565,7 +565,7 @@ public class LibraryTests
 	[Fact]
 	public void ResultCountUpCountsTheScore()
 	{
-		var main = Main();
+		var main = LaunchMain();
 		var count = Field<ResultCountUp>(Field<ResultController>(main, "m_ResultController"), "m_ScoreCountUp");
 		count.transform.parent.gameObject.SetActive(true);   // the result window, as ResultController.Show does
 		var text = count.GetComponent<Text>();
@@ -581,7 +581,7 @@ public class LibraryTests
 	[Fact]
 	public void NewScorePopUpSlidesCountsFadesAndGoes()
 	{
-		var main = Main();
+		var main = LaunchMain();
 		var template = Field<NewScorePopUp>(Field<ResultController>(main, "m_ResultController"), "m_PointPopUp");
 		template.transform.parent.gameObject.SetActive(true);   // the result window, as ResultController.Show does
 		var popup = (NewScorePopUp)Object.Instantiate(template);
@@ -603,7 +603,7 @@ public class LibraryTests
 	[Fact]
 	public void MissPopupGrowsRisesAndGoes()
 	{
-		Main();
+		LaunchMain();
 		PopManager.Instance.MissPopUp(new Vector3(0, 4.5f, 0));
 		var pop = GameObject.Find("MissPop(Clone)").GetComponent<PopObj>();
 		Assert.Equal("PopNumber", pop.Number_10.GetComponent<MeshRenderer>().sharedMaterial.name);

@@ -49,6 +49,16 @@ public static class TestSupport
 		type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
 	}
 
+	/// <summary>What the game printed (Debug.Log, Application.OpenURL, the device stand-in) while act ran.</summary>
+	public static string Output(Action act)
+	{
+		var old = Console.Out;
+		var w = new StringWriter();
+		Console.SetOut(w);
+		try { act(); } finally { Console.SetOut(old); }
+		return w.ToString();
+	}
+
 	/// <summary>No exception or error was logged by the game.</summary>
 	public static void AssertClean()
 	{

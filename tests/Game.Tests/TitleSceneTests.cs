@@ -16,15 +16,6 @@ public class TitleSceneTests
 	static string Label(string name) { return Get<Text>(name).text; }
 	static SaveLoad.PlayerData Data { get { return SaveLoad.GetPlayerData(); } }
 
-	static string Output(Action act)
-	{
-		var old = Console.Out;
-		var w = new StringWriter();
-		Console.SetOut(w);
-		try { act(); } finally { Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	// A launch whose player has a name already (so ChallengeButton opens the panel at once).
 	static void LaunchNamed(int lastCheckPoint = 0)
 	{
@@ -206,10 +197,10 @@ public class TitleSceneTests
 	{
 		TestSupport.Launch();
 		SdkLog.Calls.Clear();
-		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/dev?id=", Output(() => Tap("OtherAppsButton")));
+		Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/dev?id=", TestSupport.Output(() => Tap("OtherAppsButton")));
 		Tap("ShareButton");
 		Assert.Contains(SdkLog.Calls, c => c.Contains("SocialConnector.Share"));
-		Assert.Contains("show480AD", Output(() => { Engine.PressKey(KeyCode.Escape); Engine.Step(); }));
+		Assert.Contains("show480AD", TestSupport.Output(() => { Engine.PressKey(KeyCode.Escape); Engine.Step(); }));
 		TestSupport.AssertClean();
 	}
 

@@ -26,6 +26,9 @@ public static class Program
 			try { Run(cmd); }
 			catch (Exception e) { Console.WriteLine("command failed: " + e.Message); }
 		}
+		// Quitting destroys the scene as Unity does, so OnDestroy runs (leaving the title saves).
+		foreach (var go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+			if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
 		if (Engine.ExceptionCount > 0)
 		{
 			Console.WriteLine(Engine.ExceptionCount + " exception(s) were logged");

@@ -139,6 +139,8 @@ public static class TitleScene
 		}
 		var soundOn = Image("SoundOnIcon", sound.transform, 0, 0, 40, 40);
 		var soundOff = Image("SoundOffIcon", sound.transform, 0, 0, 40, 40);
+		Text("SoundOnText", soundOn.transform, 0, 0, 40, 40, "ON");   // the icons' state in `show`
+		Text("SoundOffText", soundOff.transform, 0, 0, 40, 40, "OFF");
 		Add<SoundController>(sound.gameObject, "m_SoundOnImage", soundOn, "m_SoundOffImage", soundOff);
 		sound.onClick.AddListener(sound.GetComponent<SoundController>().OnSoundButtonDown);
 

@@ -91,6 +91,8 @@ public class Pauser : MonoBehaviour {
 
 	void OnResume()
 	{
+		// One that joined the list during the pause (a section built under the result) was never paused.
+		if( pauseBehaviours == null ) return;
 		//一時的に停止中のビヘイビアの再開
 		foreach( Behaviour behav in pauseBehaviours )
 			behav.enabled = true;

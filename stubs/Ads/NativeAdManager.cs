@@ -49,11 +49,4 @@ public class NativeAdManager : MonoBehaviour
 		HouseAdNo = no;
 		AdClickEvent = null;
 	}
-
-	// A tap on the ad.
-	public void OnClick()
-	{
-		if (AdClickEvent != null) AdClickEvent();
-		else SdkLog.Log("[Ads] NativeAd " + name + " house ad " + HouseAdNo + " click");
-	}
 }

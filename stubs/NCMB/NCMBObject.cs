@@ -4,10 +4,7 @@ using System.Collections.Generic;
 
 namespace NCMB
 {
-	public class NCMBException : Exception
-	{
-		public NCMBException(string message) : base(message) { }
-	}
+	public class NCMBException : Exception { }
 
 	public class NCMBObject
 	{
@@ -27,11 +24,6 @@ namespace NCMB
 		{
 			get { return m_Data[key]; }
 			set { m_Data[key] = value; }
-		}
-
-		public bool ContainsKey(string key)
-		{
-			return m_Data.ContainsKey(key);
 		}
 
 		// A field as queries see it: the stored value, or the object's id and dates under their REST names.

@@ -22,10 +22,8 @@ namespace NCMB
 
 		public void WhereEqualTo(string key, object value) { m_Where.Add(o => Compare(o.Field(key), value) == 0); }
 		public void WhereNotEqualTo(string key, object value) { m_Where.Add(o => Compare(o.Field(key), value) != 0); }
-		public void WhereGreaterThan(string key, object value) { m_Where.Add(o => o.Field(key) != null && Compare(o.Field(key), value) > 0); }
 
 		public void OrderByAscending(string key) { m_Order.Clear(); AddAscendingOrder(key); }
-		public void OrderByDescending(string key) { m_Order.Clear(); AddDescendingOrder(key); }
 		public void AddAscendingOrder(string key) { m_Order.Add(new KeyValuePair<string, bool>(key, false)); }
 		public void AddDescendingOrder(string key) { m_Order.Add(new KeyValuePair<string, bool>(key, true)); }
 

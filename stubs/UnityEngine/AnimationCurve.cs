@@ -15,8 +15,8 @@ public struct Keyframe {
 	public float outTangent { get => m_OutTangent; set => m_OutTangent = value; }
 }
 
-// Evaluate: cubic Hermite between keys using their tangents (as Unity does; keys made by Linear
-// give straight lines), clamped to the first/last value outside the keys.
+// Evaluate: cubic Hermite between keys using their tangents (as Unity does), clamped to the
+// first/last value outside the keys.
 [Serializable]
 public class AnimationCurve {
 	List<Keyframe> m_Keys = new List<Keyframe>();
@@ -25,16 +25,6 @@ public class AnimationCurve {
 	public Keyframe[] keys {
 		get => m_Keys.ToArray();
 		set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-	}
-	public int length => m_Keys.Count;
-	public Keyframe this[int index] => m_Keys[index];
-	public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-	public int AddKey(Keyframe key) {
-		int i = 0;
-		while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-		if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-		m_Keys.Insert(i, key);
-		return i;
 	}
 
 	public float Evaluate(float time) {
@@ -51,13 +41,5 @@ public class AnimationCurve {
 		float s = (time - k0.time) / dt, s2 = s * s, s3 = s2 * s;
 		return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * k0.outTangent * dt
 			+ (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * k1.inTangent * dt;
-	}
-
-	public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) {
-		float t = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-		return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-	}
-	public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) {
-		return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 	}
 }

@@ -4,12 +4,8 @@ using System.IO;
 
 namespace UnityEngine;
 
-public enum SystemLanguage {
-	Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-	Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-	Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish,
-	Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-}
+// Only the languages the game tells apart.
+public enum SystemLanguage { English, Japanese }
 
 public static class Application {
 	internal static string s_LoadedLevelName = "";
@@ -19,7 +15,6 @@ public static class Application {
 	// Done at the end of the frame, as Unity does.
 	public static void LoadLevel(string name) => Engine.s_PendingLevel = name;
 	public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
-	public static void Quit() => Debug.Log("Application.Quit");
 
 	// From LANG (ja* is Japanese, anything else English) unless set; Engine.Reset clears a set value.
 	public static SystemLanguage systemLanguage {

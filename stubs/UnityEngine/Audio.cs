@@ -12,27 +12,22 @@ namespace UnityEngine {
 	}
 
 	public class AudioListener : Behaviour {
-		public static float volume = 1f;
 		public static bool pause;
 	}
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
+		public float volume = 1f;
 		public bool loop, mute, playOnAwake = true;
-		bool m_Playing, m_Paused;
+		bool m_Playing;
 		float m_Start;
 		public AudioClip lastOneShot { get; private set; }   // the clip last passed to PlayOneShot
 
 		// A clip that is not looped stops after its length (unscaled time).
 		public bool isPlaying {
-			get { return m_Playing && !m_Paused && clip != null && (loop || clip.length <= 0f || Time.unscaledTime - m_Start < clip.length); }
+			get { return m_Playing && clip != null && (loop || clip.length <= 0f || Time.unscaledTime - m_Start < clip.length); }
 		}
-		public void Play() { m_Playing = clip != null; m_Paused = false; m_Start = Time.unscaledTime; }
-		public void PlayDelayed(float delay) { Play(); m_Start += delay; }
-		public void Stop() { m_Playing = m_Paused = false; }
-		public void Pause() { m_Paused = true; }
-		public void UnPause() { m_Paused = false; }
+		public void Play() { m_Playing = clip != null; m_Start = Time.unscaledTime; }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastOneShot = clip; }
 	}
 }

@@ -6,8 +6,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Behaviour {
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+		public float fieldOfView = 60f, nearClipPlane = 0.3f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		// The first enabled camera on an active object tagged "MainCamera", oldest first.

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public int sortingOrder { get; set; }
 		public bool overrideSorting { get; set; }
 		public bool pixelPerfect { get; set; }
-		public float scaleFactor { get; set; } = 1f;
 		public bool isRootCanvas { get { return Find(transform.parent) == null; } }
 		// The nearest Canvas on t or its ancestors.
 		internal static Canvas Find(Transform t) {
@@ -37,7 +36,6 @@ namespace UnityEngine {
 			return screenPoint.x >= Mathf.Min(r.xMin, r.xMax) && screenPoint.x <= Mathf.Max(r.xMin, r.xMax)
 				&& screenPoint.y >= Mathf.Min(r.yMin, r.yMax) && screenPoint.y <= Mathf.Max(r.yMin, r.yMax);
 		}
-		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) { return RectangleContainsScreenPoint(rect, screenPoint); }
 
 		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint) {
 			var world = new Vector3(screenPoint.x - Screen.width / 2f, screenPoint.y - Screen.height / 2f, rect.position.z);
@@ -45,25 +43,11 @@ namespace UnityEngine {
 			localPoint = new Vector2(l.x, l.y);
 			return true;
 		}
-
-		// A null camera maps a UI world point to the screen as above; otherwise the camera's projection.
-		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) {
-			if (cam == null) return new Vector2(Screen.width / 2f + worldPoint.x, Screen.height / 2f + worldPoint.y);
-			Vector3 s = cam.WorldToScreenPoint(worldPoint);
-			return new Vector2(s.x, s.y);
-		}
 	}
 }
 
 namespace UnityEngine.UI {
-	public class CanvasScaler : UIBehaviour {
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
-		public ScaleMode uiScaleMode { get; set; }
-		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-		public ScreenMatchMode screenMatchMode { get; set; }
-		public float matchWidthOrHeight { get; set; }
-	}
+	public class CanvasScaler : UIBehaviour { }
 
 	public class GraphicRaycaster : BaseRaycaster {
 		public override Camera eventCamera {

@@ -14,30 +14,22 @@ public class Component : Object {
 	public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
 	internal override string GetName() => m_GameObject.name;
 	internal override void SetName(string v) => m_GameObject.name = v;
-	public bool CompareTag(string t) => m_GameObject.tag == t;
 
 	public Rigidbody rigidbody => GetComponent<Rigidbody>();
 	public Renderer renderer => GetComponent<Renderer>();
 	public Collider collider => GetComponent<Collider>();
-	public Camera camera => GetComponent<Camera>();
-	public AudioSource audio => GetComponent<AudioSource>();
 
 	public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 	public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 	public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 	public Component[] GetComponents(Type type) => m_GameObject.GetComponents(type);
 	public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
-	public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
 	public Component GetComponentInChildren(Type type) => m_GameObject.GetComponentInChildren(type);
 	public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
 	public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 	public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
 	public Component GetComponentInParent(Type type) => m_GameObject.GetComponentInParent(type);
 	public T[] GetComponentsInParent<T>() => m_GameObject.GetComponentsInParent<T>();
-	public T[] GetComponentsInParent<T>(bool includeInactive) => m_GameObject.GetComponentsInParent<T>(includeInactive);
-	public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-	public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
-	public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
 }
 
 public class Behaviour : Component {

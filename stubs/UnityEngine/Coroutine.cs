@@ -10,8 +10,6 @@ public sealed class WaitForSeconds : YieldInstruction {
 	internal readonly float m_Seconds;
 	public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 }
-public sealed class WaitForEndOfFrame : YieldInstruction { }
-public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 public sealed class Coroutine : YieldInstruction {
 	internal static readonly List<Coroutine> s_All = new();

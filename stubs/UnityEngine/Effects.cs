@@ -3,22 +3,15 @@ namespace UnityEngine {
 	public class ParticleSystem : Component {
 		bool? m_Playing;   // null: untouched, so it plays on awake while its object is active
 		bool m_Paused;
-		public bool playOnAwake = true, loop = true, enableEmission = true;
-		public float duration = 5f, startDelay, startLifetime = 5f, startSpeed = 5f, startSize = 1f, startRotation, emissionRate = 10f, playbackSpeed = 1f;
-		public Color startColor = Color.white;
-		public int particleCount { get { return 0; } }
+		public bool playOnAwake = true, enableEmission = true;
 
 		public bool isPlaying { get { return (m_Playing ?? (playOnAwake && gameObject.activeInHierarchy)) && !m_Paused; } }
-		public bool isPaused { get { return m_Paused; } }
-		public bool isStopped { get { return !isPlaying && !m_Paused; } }
 
 		// Like Unity, these act on the child particle systems too unless told not to.
 		ParticleSystem[] Targets(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
 		public void Play(bool withChildren = true) { foreach (var p in Targets(withChildren)) { p.m_Playing = true; p.m_Paused = false; } }
 		public void Stop(bool withChildren = true) { foreach (var p in Targets(withChildren)) { p.m_Playing = false; p.m_Paused = false; } }
 		public void Pause(bool withChildren = true) { foreach (var p in Targets(withChildren)) if (p.isPlaying) p.m_Paused = true; }
-		public void Clear(bool withChildren = true) { }
-		public void Emit(int count) { }
 	}
 
 	public class ParticleSystemRenderer : Renderer {

@@ -24,23 +24,10 @@ namespace UnityEngine.EventSystems {
 		protected virtual void OnDisable() { }
 		protected virtual void OnDestroy() { }
 		public virtual bool IsActive() { return isActiveAndEnabled; }
-		public bool IsDestroyed() { return this == null; }
 	}
 
-	public abstract class AbstractEventData {
-		protected bool m_Used;
-		public virtual void Reset() { m_Used = false; }
-		public virtual void Use() { m_Used = true; }
-		public virtual bool used { get { return m_Used; } }
-	}
-
-	public class BaseEventData : AbstractEventData {
-		readonly EventSystem m_EventSystem;
-		public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-		public GameObject selectedObject {
-			get { return m_EventSystem.currentSelectedGameObject; }
-			set { m_EventSystem.SetSelectedGameObject(value, this); }
-		}
+	public class BaseEventData {
+		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public class PointerEventData : BaseEventData {
@@ -56,7 +43,6 @@ namespace UnityEngine.EventSystems {
 		public RaycastResult pointerPressRaycast { get; set; }
 		public List<GameObject> hovered = new List<GameObject>();
 		public bool eligibleForClick { get; set; }
-		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
@@ -65,7 +51,6 @@ namespace UnityEngine.EventSystems {
 		public bool useDragThreshold { get; set; }
 		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-		public Camera enterEventCamera { get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; } }
 		public Camera pressEventCamera { get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; } }
 		public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
 	}
@@ -73,14 +58,11 @@ namespace UnityEngine.EventSystems {
 	public struct RaycastResult {
 		public GameObject gameObject;
 		public BaseRaycaster module;
-		public float distance;
 		public float index;
 		public int depth;
 		public int sortingOrder;
 		public Vector3 worldPosition;
 		public Vector2 screenPosition;
-		public bool isValid { get { return gameObject != null; } }
-		public void Clear() { this = default(RaycastResult); }
 	}
 
 	public abstract class BaseRaycaster : UIBehaviour {
@@ -142,7 +124,6 @@ namespace UnityEngine.EventSystems {
 		public static EventSystem current { get { return s_Current; } set { s_Current = value; } }
 
 		[SerializeField] int m_DragThreshold = 10;
-		public int pixelDragThreshold { get { return m_DragThreshold; } set { m_DragThreshold = value; } }
 
 		GameObject m_CurrentSelected;
 		bool m_SelectionGuard;
@@ -150,7 +131,6 @@ namespace UnityEngine.EventSystems {
 		readonly List<RaycastResult> m_Hits = new List<RaycastResult>();
 
 		public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-		public bool alreadySelecting { get { return m_SelectionGuard; } }
 
 		protected override void OnEnable() { if (s_Current == null) s_Current = this; }
 		protected override void OnDisable() { if (s_Current == this) s_Current = null; }
@@ -165,7 +145,6 @@ namespace UnityEngine.EventSystems {
 			m_SelectionGuard = false;
 		}
 
-		public bool IsPointerOverGameObject() { return m_Pointer != null && m_Pointer.pointerEnter != null; }
 
 		// Active, enabled raycastTarget Graphics under an active, enabled Canvas whose screen rectangle holds the point;
 		// front first: higher canvas sortingOrder, then later in the hierarchy.

@@ -14,7 +14,6 @@ namespace UnityEngine.Events {
 		internal List<Delegate> m_Calls = new();
 		protected void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
 		protected void Remove(Delegate d) { m_Calls.Remove(d); }
-		public void RemoveAllListeners() => m_Calls.Clear();
 		internal Delegate[] Calls => m_Calls.ToArray();
 	}
 

@@ -17,9 +17,6 @@ public partial class GameObject : Object {
 
 	public GameObject() : this("New Game Object") { }
 	public GameObject(string name) : this(name, true) { }
-	public GameObject(string name, params Type[] components) : this(name, true) {
-		foreach (var t in components) AddComponent(t);
-	}
 	internal GameObject(string name, bool withTransform) {
 		this.name = name;
 		if (withTransform) m_Components.Add(new Transform { m_GameObject = this });
@@ -27,7 +24,6 @@ public partial class GameObject : Object {
 	}
 
 	public Transform transform => (Transform)m_Components[0];
-	public GameObject gameObject => this;
 	public bool activeSelf => m_ActiveSelf;
 	public bool activeInHierarchy => m_ActiveSelf && (transform.m_Parent is null || transform.m_Parent.gameObject.activeInHierarchy);
 	// An asset (prefab) is the root made by Engine.Prefab and everything under it.
@@ -41,7 +37,6 @@ public partial class GameObject : Object {
 		m_ActiveSelf = value;
 		Engine.LiveChanged(this, was);
 	}
-	public bool CompareTag(string t) => tag == t;
 
 	public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 	public Component AddComponent(Type type) {
@@ -59,8 +54,7 @@ public partial class GameObject : Object {
 			return rt;
 		}
 		foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-			foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-				if (req != null && !req.IsAbstract && GetComponent(req) is null) AddComponent(req);
+			if (!r.m_Type0.IsAbstract && GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
 		var comp = (Component)Activator.CreateInstance(type, true);
 		comp.m_GameObject = this;
 		m_Components.Add(comp);
@@ -87,7 +81,6 @@ public partial class GameObject : Object {
 			if (includeInactive || t.gameObject.activeInHierarchy) yield return t.gameObject;
 	}
 	public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-	public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 	public Component GetComponentInChildren(Type type) => Below(false).Select(g => g.GetComponent(type)).FirstOrDefault(c => c is not null);
 	public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 	public T[] GetComponentsInChildren<T>(bool includeInactive) => Below(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
@@ -106,13 +99,7 @@ public partial class GameObject : Object {
 		}
 		return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 	}
-	public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-	public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-	public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
-	public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-	public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-	public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 	public void SendMessage(string methodName, object value, SendMessageOptions options) {
 		if (!Live) return;
 		bool got = false;

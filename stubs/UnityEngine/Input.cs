@@ -6,7 +6,7 @@ namespace UnityEngine;
 public static class Input {
 	internal static readonly Queue<(int kind, Vector2 pos)> s_Events = new();   // 0 move, 1 down, 2 up
 	internal static readonly HashSet<KeyCode> s_PendingKeys = new();
-	static HashSet<KeyCode> s_Keys = new(), s_KeysUp = new();
+	static HashSet<KeyCode> s_Keys = new();
 	static bool s_Held, s_Down, s_Up;
 	static Vector2 s_Pos;
 
@@ -16,10 +16,6 @@ public static class Input {
 	public static bool GetMouseButtonUp(int button) => button == 0 && s_Up;
 	public static bool GetKey(KeyCode key) => s_Keys.Contains(key);
 	public static bool GetKeyDown(KeyCode key) => s_Keys.Contains(key);
-	public static bool GetKeyUp(KeyCode key) => s_KeysUp.Contains(key);
-	public static bool anyKey => s_Keys.Count > 0 || s_Held;
-	public static bool anyKeyDown => s_Keys.Count > 0 || s_Down;
-	public static int touchCount => 0;
 
 	// The queued pointer events up to and including the first press or release make this frame's input.
 	internal static void BeginFrame() {
@@ -30,12 +26,11 @@ public static class Input {
 			s_Pos = pos;
 			if (kind == 1) { s_Down = s_Held = true; break; }
 		}
-		s_KeysUp = s_Keys;
 		s_Keys = new HashSet<KeyCode>(s_PendingKeys);
 		s_PendingKeys.Clear();
 	}
 	internal static void Reset() {
-		s_Events.Clear(); s_PendingKeys.Clear(); s_Keys.Clear(); s_KeysUp.Clear();
+		s_Events.Clear(); s_PendingKeys.Clear(); s_Keys.Clear();
 		s_Held = s_Down = s_Up = false; s_Pos = default;
 	}
 }

@@ -36,8 +36,5 @@ namespace UnityEngine {
 		public Color GetColor(string name) { Color v; return m_Colors.TryGetValue(name, out v) ? v : Color.white; }
 		public void SetTexture(string name, Texture value) { m_Textures = With(m_Textures, name, value); }
 		public Texture GetTexture(string name) { Texture v; return m_Textures.TryGetValue(name, out v) ? v : null; }
-		public bool HasProperty(string name) {
-			return name == "_Color" || name == "_MainTex" || m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name);
-		}
 	}
 }

@@ -5,7 +5,6 @@ using System.Text;
 
 namespace UnityEngine {
 	public class ScriptableObject : Object {
-		public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)New(type);
 		public static T CreateInstance<T>() where T : ScriptableObject => (T)New(typeof(T));
 	}
 
@@ -17,8 +16,6 @@ namespace UnityEngine {
 	public static class Gizmos {
 		public static Color color { get; set; }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 
 	// The device: every call is logged; answers are defaults, Get<float>("density") is 1, objects are new stand-ins.
@@ -36,11 +33,8 @@ namespace UnityEngine {
 		public void Call(string methodName, params object[] args) => Log(methodName, args);
 		public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
 		public void CallStatic(string methodName, params object[] args) => Log(methodName, args);
-		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
 		public T Get<T>(string fieldName) => Answer<T>(fieldName, null);
 		public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, null);
-		public void Set<T>(string fieldName, T val) => Log(fieldName, new object[] { val });
-		public void SetStatic<T>(string fieldName, T val) => Log(fieldName, new object[] { val });
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject {

@@ -17,7 +17,6 @@ public class Object {
 	public string name { get => GetName(); set => SetName(value); }
 	internal virtual string GetName() => m_Name;
 	internal virtual void SetName(string v) => m_Name = v;
-	public int GetInstanceID() => m_InstanceID;
 	public override string ToString() => m_Destroyed ? "null" : name + " (" + GetType().FullName + ")";
 	public override int GetHashCode() => m_InstanceID;
 	public override bool Equals(object o) => ReferenceEquals(this, o);
@@ -36,7 +35,6 @@ public class Object {
 		Engine.s_PendingDestroy.Add((obj, Time.s_Time + Math.Max(0f, t)));
 	}
 	public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-	public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 	public static void DontDestroyOnLoad(Object target) {
 		if (target is GameObject g) g.m_DontDestroy = true;
 		else if (target is Component c) c.gameObject.m_DontDestroy = true;
@@ -44,7 +42,6 @@ public class Object {
 
 	public static Object FindObjectOfType(Type type) => FindAll(type).FirstOrDefault();
 	public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-	public static Object[] FindObjectsOfType(Type type) => FindAll(type).ToArray();
 	public static T[] FindObjectsOfType<T>() where T : Object => FindAll(typeof(T)).Cast<T>().ToArray();
 	static IEnumerable<Object> FindAll(Type type) {
 		foreach (var g in Engine.Objects) {
@@ -56,8 +53,6 @@ public class Object {
 	}
 
 	// ---- Instantiate: copies a hierarchy like Unity's serialization does ----
-	public static Object Instantiate(Object original) => Clone(original, null, null);
-	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
 	public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null);
 	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, position, rotation);
 

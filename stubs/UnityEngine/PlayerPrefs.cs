@@ -56,5 +56,4 @@ public static class PlayerPrefs {
 	public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 	public static bool HasKey(string key) => Values.ContainsKey(key);
 	public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-	public static void DeleteAll() { Values.Clear(); Save(); }
 }

@@ -5,12 +5,9 @@ namespace UnityEngine;
 
 [Serializable]
 public struct Quaternion {
-	public const float kEpsilon = 1E-06f;
 	public float x, y, z, w;
 	public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-	public float this[int i] { get => i == 0 ? x : i == 1 ? y : i == 2 ? z : i == 3 ? w : throw new IndexOutOfRangeException(); set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else if (i == 3) w = value; else throw new IndexOutOfRangeException(); } }
 	public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
-	public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 	public static Quaternion operator *(Quaternion a, Quaternion b) {
 		return new Quaternion(
@@ -24,8 +21,6 @@ public struct Quaternion {
 		Vector3 t = 2f * Vector3.Cross(u, v);
 		return v + q.w * t + Vector3.Cross(u, t);
 	}
-	public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-	public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 	public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 	public static Quaternion Inverse(Quaternion q) {
@@ -36,8 +31,6 @@ public struct Quaternion {
 		float m = Mathf.Sqrt(Dot(q, q));
 		return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 	}
-	public Quaternion normalized => Normalize(this);
-	public void Normalize() { this = Normalize(this); }
 
 	public static Quaternion AngleAxis(float angle, Vector3 axis) {
 		axis = axis.normalized;
@@ -68,68 +61,6 @@ public struct Quaternion {
 		set => this = Euler(value);
 	}
 	static float Wrap(float a) { a = Mathf.Repeat(a, 360f); return a >= 360f - 1E-04f ? 0f : a; }
-
-	public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-	public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
-		Vector3 f = forward.normalized;
-		if (f.sqrMagnitude == 0f) return identity;
-		Vector3 r = Vector3.Cross(upwards, f);
-		if (r.sqrMagnitude < 1E-10f) return FromToRotation(Vector3.forward, f);
-		r.Normalize();
-		Vector3 u = Vector3.Cross(f, r);
-		return FromBasis(r, u, f);
-	}
-
-	// Rotation whose matrix has the columns r, u, f.
-	static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f) {
-		float m00 = r.x, m10 = r.y, m20 = r.z, m01 = u.x, m11 = u.y, m21 = u.z, m02 = f.x, m12 = f.y, m22 = f.z;
-		float tr = m00 + m11 + m22, s;
-		if (tr > 0f) { s = Mathf.Sqrt(tr + 1f) * 2f; return new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s); }
-		if (m00 > m11 && m00 > m22) { s = Mathf.Sqrt(1f + m00 - m11 - m22) * 2f; return new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
-		if (m11 > m22) { s = Mathf.Sqrt(1f + m11 - m00 - m22) * 2f; return new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s); }
-		s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f;
-		return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
-	}
-
-	public static Quaternion FromToRotation(Vector3 from, Vector3 to) {
-		Vector3 a = from.normalized, b = to.normalized;
-		if (a.sqrMagnitude == 0f || b.sqrMagnitude == 0f) return identity;
-		Vector3 axis = Vector3.Cross(a, b);
-		float dot = Vector3.Dot(a, b);
-		if (axis.sqrMagnitude < 1E-12f) {
-			if (dot > 0f) return identity;
-			axis = Vector3.Cross(a, Vector3.right);
-			if (axis.sqrMagnitude < 1E-6f) axis = Vector3.Cross(a, Vector3.up);
-			return AngleAxis(180f, axis);
-		}
-		return AngleAxis(Mathf.Atan2(axis.magnitude, dot) * Mathf.Rad2Deg, axis);
-	}
-
-	public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-	public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t) {
-		float d = Dot(a, b);
-		if (d < 0f) { d = -d; b = new Quaternion(-b.x, -b.y, -b.z, -b.w); }
-		float wa, wb;
-		if (d > 0.9995f) { wa = 1f - t; wb = t; }
-		else {
-			float th = Mathf.Acos(d), s = Mathf.Sin(th);
-			wa = Mathf.Sin((1f - t) * th) / s; wb = Mathf.Sin(t * th) / s;
-		}
-		return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-	}
-	public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-	public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t) {
-		if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-		return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-	}
-	public static float Angle(Quaternion a, Quaternion b) {
-		float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
-		return d > 1f - kEpsilon ? 0f : Mathf.Acos(d) * 2f * Mathf.Rad2Deg;
-	}
-	public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta) {
-		float angle = Angle(from, to);
-		return angle == 0f ? to : SlerpUnclamped(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
-	}
 
 	public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 	public override int GetHashCode() => HashCode.Combine(x, y, z, w);

@@ -6,14 +6,12 @@ namespace UnityEngine {
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
 		public Material sharedMaterial {
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
 			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; else m_Materials = (Material[])m_Materials.Clone(); m_Materials[0] = value; }
 		}
-		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
-		// Like Unity, `material`/`materials` give this renderer its own copies on first access.
+		// Like Unity, `material` gives this renderer its own copy on first access.
 		public Material material {
 			get {
 				if (m_Materials.Length == 0 || m_Materials[0] == null) sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material" };
@@ -21,15 +19,6 @@ namespace UnityEngine {
 				return m_Materials[0];
 			}
 			set { sharedMaterial = value; }
-		}
-		public Material[] materials {
-			get {
-				var m = (Material[])m_Materials.Clone();
-				for (int i = 0; i < m.Length; i++) if (m[i] != null && !ReferenceEquals(m[i].owner, this)) m[i] = Own(m[i]);
-				m_Materials = m;
-				return (Material[])m.Clone();
-			}
-			set { sharedMaterials = value; }
 		}
 		Material Own(Material src) { return new Material(src) { name = src.name + " (Instance)", owner = this }; }
 
@@ -53,9 +42,5 @@ namespace UnityEngine {
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer {
-		public float time = 5f, startWidth = 1f, endWidth = 1f;
-		public bool autodestruct;
-		public void Clear() { }
-	}
+	public class TrailRenderer : Renderer { }
 }

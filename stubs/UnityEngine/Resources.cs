@@ -27,7 +27,6 @@ public static class Resources {
 			.OrderBy(f => f, StringComparer.Ordinal).Select(f => Make(f, type)).FirstOrDefault(o => o is not null);
 	}
 	public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-	public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
 	public static Object[] LoadAll(string path, Type type) {
 		var full = Path.Combine(Root, path);
 		IEnumerable<string> files = Directory.Exists(full) ? Directory.GetFiles(full) : Array.Empty<string>();

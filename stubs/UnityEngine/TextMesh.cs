@@ -4,9 +4,5 @@ namespace UnityEngine {
 
 	public class TextMesh : Component {
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
-		public int fontSize { get; set; }
-		public float characterSize { get; set; } = 1f;
-		public TextAnchor anchor { get; set; }
 	}
 }

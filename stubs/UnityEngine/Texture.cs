@@ -7,7 +7,6 @@ namespace UnityEngine {
 
 	public class Texture2D : Texture {
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public void Apply() { }
 	}
 
 	public sealed class Sprite : Object {
@@ -15,13 +14,6 @@ namespace UnityEngine {
 		public Rect rect { get; private set; }
 		public Vector2 pivot { get; private set; }           // in pixels, like Unity
 		public float pixelsPerUnit { get; private set; }
-		public Bounds bounds {
-			get {
-				var size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-				var c = new Vector3(rect.width / 2f - pivot.x, rect.height / 2f - pivot.y, 0f) / pixelsPerUnit;
-				return new Bounds(c, size);
-			}
-		}
 		// pivot is given normalized (0..1 of rect), as in Unity.
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) {
 			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit,

@@ -9,7 +9,6 @@ public static class Time {
 	public static float deltaTime => s_InFixed ? fixedDeltaTime : s_Delta;
 	public static float unscaledTime => (float)s_Unscaled;
 	public static float unscaledDeltaTime { get; private set; }
-	public static float realtimeSinceStartup => (float)s_Unscaled;
 	public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 	public static float timeScale { get => s_TimeScale; set => s_TimeScale = value < 0f ? 0f : value; }
 	public static int frameCount { get; private set; }

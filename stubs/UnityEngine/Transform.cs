@@ -36,38 +36,20 @@ public class Transform : Component, IEnumerable {
 		var v = m_LocalPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
 		return m_Parent is null ? v : m_Parent.TransformPoint(v);
 	}
-	public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 	public Vector3 InverseTransformPoint(Vector3 p) {
 		if (m_Parent is not null) p = m_Parent.InverseTransformPoint(p);
 		var v = Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition);
 		return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
 	}
-	public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-	public Vector3 TransformDirection(Vector3 d) => rotation * d;
-	public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 	static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
 	public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) {
 		var q = Quaternion.Euler(eulers);
 		if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q; else rotation = q * rotation;
 	}
-	public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-	public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) {
-		var q = Quaternion.AngleAxis(angle, axis);
-		if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q; else rotation = q * rotation;
-	}
-	public void Translate(Vector3 t, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(t) : t;
-	public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-	public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-	public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
-		var d = worldPosition - position;
-		if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
-	}
-	public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 
 	// ---- hierarchy ----
 	public Transform parent { get => m_Parent; set => SetParent(value, true); }
-	public Transform root { get { var t = this; while (t.m_Parent is not null) t = t.m_Parent; return t; } }
 	public int childCount => m_Children.Count;
 	public Transform GetChild(int index) => m_Children[index];
 	public void SetParent(Transform p) => SetParent(p, true);
@@ -97,17 +79,6 @@ public class Transform : Component, IEnumerable {
 		}
 		return t;
 	}
-	public Transform FindChild(string name) => Find(name);
-	public bool IsChildOf(Transform p) { for (var t = this; t is not null; t = t.m_Parent) if (ReferenceEquals(t, p)) return true; return false; }
-	public int GetSiblingIndex() => m_Parent is null ? 0 : m_Parent.m_Children.IndexOf(this);
-	public void SetSiblingIndex(int index) {
-		if (m_Parent is null) return;
-		var l = m_Parent.m_Children;
-		l.Remove(this);
-		l.Insert(Math.Clamp(index, 0, l.Count), this);
-	}
-	public void SetAsFirstSibling() => SetSiblingIndex(0);
-	public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 	public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 }
 
@@ -129,11 +100,10 @@ public sealed class RectTransform : Transform {
 			return new Vector2(r.x + r.width * a.x, r.y + r.height * a.y);
 		}
 	}
-	// Anchors and pivot keep the anchored position, as in Unity.
+	// Anchors keep the anchored position, as in Unity.
 	Vector2 Keep(Action set) { var ap = anchoredPosition; set(); anchoredPosition = ap; return ap; }
 	public Vector2 anchorMin { get => m_AnchorMin; set => Keep(() => m_AnchorMin = value); }
 	public Vector2 anchorMax { get => m_AnchorMax; set => Keep(() => m_AnchorMax = value); }
-	public Vector2 pivot { get => m_Pivot; set => Keep(() => m_Pivot = value); }
 	public Vector2 anchoredPosition {
 		get { var r = AnchorRef; return new Vector2(m_LocalPosition.x - r.x, m_LocalPosition.y - r.y); }
 		set { var r = AnchorRef; m_LocalPosition = new Vector3(value.x + r.x, value.y + r.y, m_LocalPosition.z); }
@@ -151,13 +121,5 @@ public sealed class RectTransform : Transform {
 			float w = pr.width * (m_AnchorMax.x - m_AnchorMin.x) + sizeDelta.x, h = pr.height * (m_AnchorMax.y - m_AnchorMin.y) + sizeDelta.y;
 			return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);
 		}
-	}
-	public Vector2 offsetMin {
-		get => anchoredPosition - Vector2.Scale(sizeDelta, m_Pivot);
-		set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - m_Pivot); }
-	}
-	public Vector2 offsetMax {
-		get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - m_Pivot);
-		set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, m_Pivot); }
 	}
 }

@@ -7,51 +7,34 @@ namespace UnityEngine.UI {
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : UIBehaviour {
 		[SerializeField] protected Color m_Color = Color.white;
-		[SerializeField] protected Material m_Material;
 		[SerializeField] bool m_RaycastTarget = true;
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-		public virtual Material material { get { return m_Material; } set { m_Material = value; } }
 		public RectTransform rectTransform {
 			get { var rt = transform as RectTransform; return rt != null ? rt : gameObject.AddComponent<RectTransform>(); }
 		}
-		public Canvas canvas { get { return Canvas.Find(transform); } }
 
 		// No tween: the colour is applied at once.
 		public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) {
 			if (!useAlpha) targetColor.a = color.a;
 			color = targetColor;
 		}
-		public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) {
-			Color c = color; c.a = alpha; color = c;
-		}
 		public virtual void SetNativeSize() { }
-		public virtual void SetAllDirty() { }
-		public virtual void SetVerticesDirty() { }
-		public virtual void SetMaterialDirty() { }
-		public virtual void SetLayoutDirty() { }
 	}
 
-	public abstract class MaskableGraphic : Graphic {
-		public bool maskable { get; set; } = true;
-	}
+	public abstract class MaskableGraphic : Graphic { }
 
 	public class Image : MaskableGraphic {
 		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		[SerializeField] Sprite m_Sprite;
 		[NonSerialized] Sprite m_OverrideSprite;
 		[SerializeField] Type m_Type = Type.Simple;
-		[SerializeField] bool m_PreserveAspect;
-		[SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
 		[SerializeField] float m_FillAmount = 1f;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Sprite overrideSprite { get { return m_OverrideSprite == null ? sprite : m_OverrideSprite; } set { m_OverrideSprite = value; } }
 		public Type type { get { return m_Type; } set { m_Type = value; } }
-		public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
-		public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; } }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 
 		public override void SetNativeSize() {
@@ -66,7 +49,6 @@ namespace UnityEngine.UI {
 		[SerializeField] Texture m_Texture;
 		[SerializeField] Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-		public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
 
 		public override void SetNativeSize() {
 			if (m_Texture == null) return;
@@ -77,9 +59,7 @@ namespace UnityEngine.UI {
 
 	public class Text : MaskableGraphic {
 		[SerializeField] protected string m_Text = "";
-		[SerializeField] int m_FontSize = 14;
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
 	}
 
 	[Serializable]
@@ -135,9 +115,6 @@ namespace UnityEngine.UI {
 		bool hasSelection { get; set; }
 
 		public Transition transition { get { return m_Transition; } set { m_Transition = value; OnSetProperty(); } }
-		public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; OnSetProperty(); } }
-		public SpriteState spriteState { get { return m_SpriteState; } set { m_SpriteState = value; OnSetProperty(); } }
-		public AnimationTriggers animationTriggers { get { return m_AnimationTriggers; } set { m_AnimationTriggers = value; OnSetProperty(); } }
 		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; OnSetProperty(); } }
 		public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 		public Animator animator { get { return GetComponent<Animator>(); } }
@@ -151,7 +128,6 @@ namespace UnityEngine.UI {
 				OnSetProperty();
 			}
 		}
-		protected SelectionState currentSelectionState { get { return m_CurrentSelectionState; } }
 
 		public virtual bool IsInteractable() { return m_Interactable; }
 		void OnSetProperty() { InternalEvaluateAndTransitionToSelectionState(false); }
@@ -246,10 +222,6 @@ namespace UnityEngine.UI {
 		public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; EvaluateAndTransitionToSelectionState(eventData); }
 		public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; EvaluateAndTransitionToSelectionState(eventData); }
 		public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; EvaluateAndTransitionToSelectionState(eventData); }
-		public virtual void Select() {
-			var es = EventSystem.current;
-			if (es != null && !es.alreadySelecting) es.SetSelectedGameObject(gameObject);
-		}
 	}
 
 	public class Button : Selectable, IPointerClickHandler {
@@ -273,11 +245,7 @@ namespace UnityEngine.UI {
 		[SerializeField] OnChangeEvent m_OnValueChange = new OnChangeEvent();
 		bool m_Focused;
 
-		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
 		public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); } }
-		public SubmitEvent onEndEdit { get { return m_EndEdit; } set { m_EndEdit = value; } }
-		public OnChangeEvent onValueChange { get { return m_OnValueChange; } set { m_OnValueChange = value; } }
-		public bool isFocused { get { return m_Focused; } }
 		public string text {
 			get { return m_Text; }
 			set {
@@ -309,21 +277,12 @@ namespace UnityEngine.UI {
 		[SerializeField] bool m_Horizontal = true;
 		[SerializeField] bool m_Vertical = true;
 		[SerializeField] MovementType m_MovementType = MovementType.Elastic;
-		[SerializeField] float m_Elasticity = 0.1f;
 		[SerializeField] bool m_Inertia = true;
 		[SerializeField] float m_DecelerationRate = 0.135f;
-		[SerializeField] float m_ScrollSensitivity = 1f;
 		Vector2 m_Velocity, m_PointerStartLocalCursor, m_ContentStartPosition, m_PrevPosition;
 		bool m_Dragging;
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-		public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
-		public float elasticity { get { return m_Elasticity; } set { m_Elasticity = value; } }
-		public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
-		public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
-		public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
 		public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 		protected RectTransform viewRect { get { return transform as RectTransform; } }
 

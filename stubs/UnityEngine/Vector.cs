@@ -5,37 +5,20 @@ namespace UnityEngine;
 
 [Serializable]
 public struct Vector2 {
-	public const float kEpsilon = 1E-05f;
 	public float x, y;
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
-	public float this[int i] { get => i == 0 ? x : i == 1 ? y : throw new IndexOutOfRangeException(); set { if (i == 0) x = value; else if (i == 1) y = value; else throw new IndexOutOfRangeException(); } }
 	public static Vector2 zero => new Vector2(0f, 0f);
 	public static Vector2 one => new Vector2(1f, 1f);
 	public static Vector2 up => new Vector2(0f, 1f);
-	public static Vector2 down => new Vector2(0f, -1f);
-	public static Vector2 left => new Vector2(-1f, 0f);
 	public static Vector2 right => new Vector2(1f, 0f);
 	public float magnitude => Mathf.Sqrt(x * x + y * y);
 	public float sqrMagnitude => x * x + y * y;
-	public Vector2 normalized { get { var v = this; v.Normalize(); return v; } }
-	public void Normalize() { float m = magnitude; this = m > kEpsilon ? this / m : zero; }
-	public void Set(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
 	public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 	public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) => new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-	public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) {
-		Vector2 d = target - current; float m = d.magnitude;
-		return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
-	}
 	public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-	public static float Angle(Vector2 from, Vector2 to) => Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-	public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-	public static Vector2 ClampMagnitude(Vector2 v, float maxLength) => v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v;
-	public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y));
-	public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-	public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 	public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 	public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
 	public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
@@ -53,7 +36,6 @@ public struct Vector3 {
 	public const float kEpsilon = 1E-05f;
 	public float x, y, z;
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 	public float this[int i] { get => i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException(); set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else throw new IndexOutOfRangeException(); } }
 	public static Vector3 zero => new Vector3(0f, 0f, 0f);
 	public static Vector3 one => new Vector3(1f, 1f, 1f);
@@ -68,12 +50,9 @@ public struct Vector3 {
 	public Vector3 normalized => Normalize(this);
 	public void Normalize() { this = Normalize(this); }
 	public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > kEpsilon ? v / m : zero; }
-	public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 	public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-	public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 	public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 	public static Vector3 Slerp(Vector3 a, Vector3 b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
@@ -90,17 +69,6 @@ public struct Vector3 {
 		float ang = Mathf.Acos(dot) * t;
 		return (da * Mathf.Cos(ang) + perp * Mathf.Sin(ang)) * len;
 	}
-	public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
-		Vector3 d = target - current; float m = d.magnitude;
-		return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
-	}
-	public static Vector3 Project(Vector3 v, Vector3 onNormal) {
-		float s = Dot(onNormal, onNormal);
-		return s < Mathf.Epsilon ? zero : onNormal * Dot(v, onNormal) / s;
-	}
-	public static Vector3 ProjectOnPlane(Vector3 v, Vector3 planeNormal) => v - Project(v, planeNormal);
-	public static Vector3 Reflect(Vector3 dir, Vector3 normal) => -2f * Dot(normal, dir) * normal + dir;
-	public static float Angle(Vector3 from, Vector3 to) => Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
 	public static Vector3 ClampMagnitude(Vector3 v, float maxLength) => v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v;
 	public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z));
 	public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
@@ -119,31 +87,13 @@ public struct Vector3 {
 
 [Serializable]
 public struct Vector4 {
-	public const float kEpsilon = 1E-05f;
 	public float x, y, z, w;
 	public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-	public Vector4(float x, float y, float z) : this(x, y, z, 0f) { }
-	public float this[int i] { get => i == 0 ? x : i == 1 ? y : i == 2 ? z : i == 3 ? w : throw new IndexOutOfRangeException(); set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else if (i == 3) w = value; else throw new IndexOutOfRangeException(); } }
-	public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
-	public static Vector4 one => new Vector4(1f, 1f, 1f, 1f);
-	public float magnitude => Mathf.Sqrt(Dot(this, this));
 	public float sqrMagnitude => Dot(this, this);
-	public Vector4 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
-	public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	public static float Dot(Vector4 a, Vector4 b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-	public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-	public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
 	public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-	public static Vector4 operator -(Vector4 a) => new Vector4(-a.x, -a.y, -a.z, -a.w);
-	public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
-	public static Vector4 operator *(float d, Vector4 a) => a * d;
-	public static Vector4 operator /(Vector4 a, float d) => new Vector4(a.x / d, a.y / d, a.z / d, a.w / d);
 	public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
 	public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
-	public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
-	public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-	public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0f, 0f);
-	public static implicit operator Vector2(Vector4 v) => new Vector2(v.x, v.y);
 	public override bool Equals(object o) => o is Vector4 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
 	public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 	public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);

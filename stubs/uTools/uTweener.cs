@@ -30,9 +30,6 @@ namespace uTools
 		float m_DelayLeft;
 		bool m_Started;
 
-		// Where the tween stands, 0 (from) .. 1 (to).
-		public float factor { get { return m_Factor; } }
-
 		public void AddOnFinished(UnityAction action)
 		{
 			onFinished.AddListener(action);

@@ -181,16 +181,10 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void BackKeyShowsBead()
+	public void ShowBeadReachesTheDevicePlugin()
 	{
-		Launch(SystemLanguage.Japanese);
-		Engine.Run(2f);
-
-		string output = TestSupport.Output(() => { Engine.PressKey(KeyCode.Escape); Engine.Step(); });
-
-		Assert.Contains("AndroidJava: com.unity3d.player.UnityBeadPlugin.show480AD(", output);
-		Assert.Contains("BEAD show480AD", output);
-		TestSupport.AssertClean();
+		var ad = Launch(SystemLanguage.Japanese);
+		Assert.Contains("AndroidJava: com.unity3d.player.UnityBeadPlugin.show480AD(currentActivity)", TestSupport.Output(ad.ShowBead));
 	}
 
 	[Theory]

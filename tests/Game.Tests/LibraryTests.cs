@@ -182,6 +182,7 @@ public class LibraryTests
 		Assert.True(ColorUtility.ConvertingFromVector(new Vector4(255, 51, 0, 255)) == red);
 		Assert.True(ColorUtility.NormalizedInspectorColor(255, 51, 0, 255) == red);
 		Assert.True(ColorUtility.ColorToString(red) == new Vector4(255, 51, 0, 255));
+		Assert.Equal(red.ToString(), red.ConvertToHexString());
 		var image = Image("Image", null);
 		image.SetR(0.1f); image.SetG(0.2f); image.SetB(0.3f); image.SetAlpha(0.4f);
 		Assert.True(image.color == new Color(0.1f, 0.2f, 0.3f, 0.4f));

@@ -194,10 +194,20 @@ public class MainSceneTests
 	}
 
 	[Fact]
-	public void ASwipeCutsAnObjectOnce()
+	public void SliceRules()
 	{
+		// A swipe cuts at most the sword's MaxSlashTime objects (6 for sword 0).
 		Play(0);
+		var kind = Object.FindObjectOfType<Bamboo>().gameObject;
+		var row = Enumerable.Range(0, 10).Select(i => (GameObject)Object.Instantiate(kind, new Vector3(i - 4.5f, 1.5f, 7), Quaternion.identity)).ToList();
+		Engine.Run(0.05f);
+		float y = ScreenOf(row[0].transform).y;
+		Program.Swipe(new Vector2(0, y), new Vector2(Screen.width, y));
+		Assert.Equal(6, row.Count(b => b.GetComponent<CustomSliceable>().sliceCount > 0));
+
+		// An object is cut once a swipe, however often the swipe crosses it.
 		var bamboo = WaitTarget("Bamboo");
+		int combo = Combo.combo;
 		Vector2 s = ScreenOf(bamboo);
 		Engine.PointerDown(s + new Vector2(-150, 0));
 		Engine.Step();
@@ -208,8 +218,25 @@ public class MainSceneTests
 		}
 		Engine.PointerUp();
 		Engine.Step();
-		Assert.Equal(2, Cut<Bamboo>());
-		Assert.Equal(1, Combo.combo);
+		Assert.Equal(1, bamboo.GetComponent<CustomSliceable>().sliceCount);
+		Assert.Equal(combo + 1, Combo.combo);
+
+		// The mesh split keeps every triangle on its side of the plane, and the stump (a child) in the piece on its side.
+		foreach (float up in new[] { 1f, -1f })
+		{
+			var far = Object.FindObjectsOfType<Bamboo>().OrderBy(b => b.transform.position.z).Last(b => b.GetComponent<CustomSliceable>().sliceCount == 0).transform;
+			Vector3 p = far.position + new Vector3(0, 0.3f, 0), n = new Vector3(0.3f, up, 0.2f).normalized;
+			var pieces = far.GetComponent<CustomSliceable>().Slice(p, n);
+			for (int k = 0; k < 2; k++)
+			{
+				var t = pieces[k].transform;
+				var mesh = t.GetComponent<MeshFilter>().mesh;
+				Assert.NotEmpty(mesh.triangles);
+				foreach (int i in mesh.triangles)
+					Assert.True((1 - 2 * k) * Vector3.Dot(n, t.TransformPoint(mesh.vertices[i]) - p) > -1e-4f);
+				Assert.Equal((k == 1) == (up > 0), t.GetChild(0).gameObject.activeSelf);
+			}
+		}
 		TestSupport.AssertClean();
 	}
 
@@ -235,9 +262,22 @@ public class MainSceneTests
 		Engine.Run(0.5f);
 		Assert.True(Player.transform.position.z > z + 3.5f);
 		Assert.True(melon.position.z < melonZ - 2f);
+		// Escape pauses and resumes too; a swipe held through the pause is cancelled and cuts nothing.
+		var bamboo = WaitTarget("Bamboo");
+		Vector2 s = ScreenOf(bamboo);
+		Engine.PointerDown(s - new Vector2(150, 0));
+		Engine.Step();
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Step();
 		Assert.Equal(State.Pause, Main.challengeState);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Step();
+		Assert.Equal(State.Playing, Main.challengeState);
+		Engine.PointerMove(s + new Vector2(150, 0));
+		Engine.Step();
+		Engine.PointerUp();
+		Engine.Step();
+		Assert.Equal(0, bamboo.GetComponent<CustomSliceable>().sliceCount);
 		TestSupport.AssertClean();
 	}
 
@@ -285,6 +325,30 @@ public class MainSceneTests
 		Engine.Run(1f);
 		Assert.InRange(Timer.time, 8.9f, 9.1f);
 		Assert.True(Main.watchedAdMoview);
+		TestSupport.AssertClean();
+	}
+
+	[Fact]
+	public void ResultSendsTheAreaBestToTheRanking()
+	{
+		Play(0, sword: 1);
+		Data.MaxScore[0] = 500;
+		ScoreManager.Instance.AddScore(300);
+		// No answer: the send fails after 10 s and the button stays off; the next result's send succeeds.
+		NCMB.NCMBStore.Offline = true;
+		TimeOut();
+		var button = GameObject.Find("ResultRankingButton").GetComponent<Button>();
+		Engine.Run(11f);
+		Assert.False(button.interactable);
+		NCMB.NCMBStore.Offline = false;
+		Tap("ContinueButton");
+		TimeOut();
+		Assert.True(button.interactable);
+		NCMB.NCMBObject sent = null;
+		new NCMB.NCMBQuery<NCMB.NCMBObject>("StageRanking_0").FindAsync((list, e) => sent = list.Single());
+		Engine.Step();
+		Assert.Equal(500, System.Convert.ToInt32(sent["score"]));
+		Assert.Equal(1, System.Convert.ToInt32(sent["sword"]));
 		TestSupport.AssertClean();
 	}
 
@@ -373,6 +437,17 @@ public class MainSceneTests
 		Assert.NotNull(Object.FindObjectOfType<Arrow>());
 		Assert.Null(Object.FindObjectOfType<Bale>());
 		Assert.Equal(State.Playing, Main.challengeState);
+		// Time running out during the next flash: that section is built under the result, and Continue plays on in it.
+		Engine.Run(1.5f);
+		Player.SetPositionZ(MainScene.SectionLength - 2);
+		Engine.Run(0.5f);
+		TimeOut();
+		Engine.Run(4f);
+		Assert.Equal(2, Main.sectionController.GetNowArea);
+		Tap("ContinueButton");
+		float z = Player.transform.position.z;
+		Engine.Run(0.5f);
+		Assert.True(Player.transform.position.z > z + 3f);
 		TestSupport.AssertClean();
 	}
 

@@ -66,6 +66,17 @@ public class TitleSceneTests
 	}
 
 	[Fact]
+	public void QuittingTheStartSavesAsLeavingTheTitleDoes()
+	{
+		TestSupport.Launch();
+		string file = Path.Combine(TestSupport.SaveFolder, "commands.txt");
+		File.WriteAllText(file, "tap SoundButton\nquit\n");
+		Assert.Equal(0, Program.Main(new[] { file }));
+		TestSupport.Restart();
+		Assert.False(Data.soundToggle);
+	}
+
+	[Fact]
 	public void ChallengeAsksForANameFirstThenMenuPanelsFollowTheThreeStates()
 	{
 		TestSupport.Launch();
@@ -231,6 +242,7 @@ public class TitleSceneTests
 	public void NewGameStartsAreaZeroAndEndlessPicksEndless()
 	{
 		LaunchNamed(3);
+		Data.SetAreaNum = 2;   // an earlier pick
 		OpenSwords();
 		Assert.Equal(Scene_Main.GameMode.Challenge, SaveLoad.GetTempData().gameMode);
 		Assert.Equal(0, Data.SetAreaNum);
@@ -329,8 +341,10 @@ public class TitleSceneTests
 	public void StartFadesWaitsForTheNativeAdAndLoadsMainWithTheChoiceSaved()
 	{
 		LaunchNamed(1);
+		Data.haveSwords[1] = 1;
 		OpenAreas();
 		Tap("Area1"); Wait(0.5f);
+		Tap("SwordRightButton"); Wait(0.5f);
 		SdkLog.Calls.Clear();
 		Tap("StartButton");
 		Wait(1.3f);
@@ -342,7 +356,7 @@ public class TitleSceneTests
 		Assert.Equal(1, Data.SetAreaNum);
 		TestSupport.Restart();
 		Assert.Equal(1, Data.SetAreaNum);
-		Assert.Equal(0, Data.selectedSword);
+		Assert.Equal(1, Data.selectedSword);
 		Assert.Equal("Taro", Data.PlayerName);
 	}
 
@@ -379,13 +393,40 @@ public class TitleSceneTests
 	}
 
 	[Fact]
-	public void APlayerWithoutAScoreRanksAfterEveryone()
+	public void ARankingRequestWhileOneRunsIsIgnoredAndOneWithoutAnswerFailsAfterTenSeconds()
+	{
+		TestSupport.Launch();
+		NCMB.NCMBStore.Offline = true;
+		Assert.Equal("Loading...", OpenRanking(0));
+		Tap("RankingCloseButton"); Wait(0.5f);
+		NCMB.NCMBStore.Offline = false;
+		AddRank(0, "a", "Aoi", 100);
+		Tap("Ranking0"); Wait(1);   // the first request still runs: this one is ignored
+		Assert.Equal("Loading...", Label("RankingText"));
+		Wait(7.5f);
+		Assert.Equal("Loading...", Label("RankingText"));
+		Wait(0.6f);   // 10 s after the first request
+		Assert.Equal("Could not get the ranking", Label("RankingText"));
+		Tap("RankingCloseButton"); Wait(0.5f);
+		Tap("Ranking0"); Wait(0.5f);
+		Assert.Contains("1. Aoi 100", Label("RankingText"));
+		TestSupport.AssertClean();
+	}
+
+	[Theory]
+	[InlineData(301, 1)]
+	[InlineData(100, 3)]   // a tie goes to the earlier score
+	[InlineData(0, 3)]   // a zero score is not listed: after everyone
+	[InlineData(-1, 3)]   // no score sent: after everyone
+	public void RankingOrderAndOwnRank(int score, int rank)
 	{
 		TestSupport.Launch();
 		AddRank(0, "a", "Aoi", 100);
 		AddRank(0, "b", "Ben", 300);
-		Assert.EndsWith("YOUR RANK: 3", OpenRanking(0));
-		TestSupport.AssertClean();
+		if (score >= 0) AddRank(0, SingletonCustom<NiftyNetwork>.Instance.userId, "Me", score);
+		string text = OpenRanking(0);
+		Assert.Contains(score == 301 ? "2. Ben 300" : "1. Ben 300", text);
+		Assert.EndsWith("YOUR RANK: " + rank, text);
 	}
 
 	// ---- rules ----
@@ -401,17 +442,19 @@ public class TitleSceneTests
 		Assert.Equal(valid, InputNameController.IsValidName(name));
 	}
 
-	[Fact]
-	public void SoundFlagIsTheInverseOfSilenceEveryTime()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheTitleSilencesExactlyWhenTheSoundIsOff(bool on)
 	{
 		TestSupport.Launch();
-		for (int i = 0; i < 3; i++)
-		{
-			Tap("SoundButton");
-			Assert.Equal(!Data.soundToggle, SingletonMonoBehaviour<AudioManager>.Instance.isSilent);
-			Assert.Equal(Data.soundToggle, Find("SoundOnIcon") != null);
-			Assert.Equal(!Data.soundToggle, Find("SoundOffIcon") != null);
-		}
+		Data.soundToggle = on;
+		var audio = SingletonMonoBehaviour<AudioManager>.Instance;
+		audio.ToggleSilent(on);   // the wrong state: the title's start must mend it
+		Engine.LoadScene("Scene_Title");
+		Get<SoundController>("SoundButton").enabled = false;   // Scene_Title.Start alone (Unity runs Starts in no set order)
+		Engine.Step();
+		Assert.Equal(!on, audio.isSilent);
 	}
 
 	[Fact]
@@ -456,9 +499,10 @@ public class TitleSceneTests
 		Vector2 p = Program.ScreenPoint(Find("Area0"));
 		Engine.PointerDown(p); Engine.Step();
 		Engine.PointerMove(p + new Vector2(dx, -dy)); Engine.Step();
+		Assert.Equal(dy * 0.05f, camera.position.z, 3);   // the drag scrolls the title camera
+		Engine.PointerMove(p); Engine.Step();   // back at the start: a press that moved too far stays a drag
 		Engine.PointerUp(); Engine.Step();
 		Assert.Equal(picked, SaveLoad.GetTempData().gameMode == Scene_Main.GameMode.Challenge);
-		Assert.Equal(dy * 0.05f, camera.position.z, 3);   // the drag scrolls the title camera
 	}
 
 	[Theory]

@@ -30,9 +30,6 @@ public class CustomSliceable : MonoBehaviour, ISliceable {
 			return null;
 		}
 		SliceableObject sliceable = GetComponent<SliceableObject>();
-		foreach (IRecieverSlicePoint reciever in GetComponents<IRecieverSlicePoint>()) {
-			reciever.OnRecieve(positionInWorldSpace);
-		}
 
 		if (m_KeepWhole) {
 			// The cut is counted first, so the handler reads 10 on the 10th cut.

@@ -45,7 +45,7 @@ public static class Program
 		switch (a[0])
 		{
 			case "wait": Engine.Run(F(a[1])); break;
-			case "tap": Tap(ScreenPoint(Find(a[1]))); break;
+			case "tap": Tap(a[1]); break;
 			case "press": Engine.PointerDown(new Vector2(F(a[1]), F(a[2]))); Engine.Step(); break;
 			case "move": Engine.PointerMove(new Vector2(F(a[1]), F(a[2]))); Engine.Step(); break;
 			case "release": Engine.PointerUp(); Engine.Step(); break;
@@ -75,6 +75,9 @@ public static class Program
 		Vector3 s = Camera.main.WorldToScreenPoint(p);
 		return new Vector2(s.x, s.y);
 	}
+
+	// Press and release on the centre of the active object name.
+	public static void Tap(string name) { Tap(ScreenPoint(Find(name))); }
 
 	public static void Tap(Vector2 p)
 	{

@@ -14,10 +14,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 	[SerializeField]
 	private AudioSource m_SESource = null;
 
-	private bool m_IsSilent;
 	public bool isSilent {
 		get {
-			return m_IsSilent;
+			return m_BGMSource.mute;
 		}
 	}
 
@@ -73,7 +72,6 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 	}
 
 	public void ToggleSilent(bool _silent) {
-		m_IsSilent = _silent;
 		m_BGMSource.mute = _silent;
 		m_SESource.mute = _silent;
 	}

@@ -79,7 +79,7 @@ public class ObjectSlicer : MonoBehaviour {
 			}
 			Vector3 center = target.GetCenterPosition();
 			Vector3 screen = camera.WorldToScreenPoint(center);
-			if (screen.z <= 0f || DistanceToSegment(screen, _from, _to) > HitRadius(camera, target, screen)) {
+			if (screen.z <= 0f || DistanceToSegment(screen, _from, _to) > HitRadius(camera, target, center, screen)) {
 				continue;
 			}
 			Vector3 from = camera.ScreenToWorldPoint(new Vector3(_from.x, _from.y, screen.z));
@@ -101,10 +101,9 @@ public class ObjectSlicer : MonoBehaviour {
 	}
 
 	// The larger of m_HitDistance and the target's size on screen (half its bounds' extent).
-	float HitRadius(Camera _camera, TSD4Target _target, Vector3 _screen) {
-		Vector3 center = _target.GetCenterPosition();
+	float HitRadius(Camera _camera, TSD4Target _target, Vector3 _center, Vector3 _screen) {
 		float extent = _target.renderer.bounds.extents.magnitude * 0.5f;
-		Vector3 side = _camera.WorldToScreenPoint(center + _camera.transform.right * extent);
+		Vector3 side = _camera.WorldToScreenPoint(_center + _camera.transform.right * extent);
 		return Mathf.Max(m_HitDistance, new Vector2(side.x - _screen.x, side.y - _screen.y).magnitude);
 	}
 

@@ -87,10 +87,12 @@ public sealed class RectTransform : Transform {
 	Vector2 m_AnchorMin = new(0.5f, 0.5f), m_AnchorMax = new(0.5f, 0.5f), m_Pivot = new(0.5f, 0.5f);
 	public Vector2 sizeDelta;
 
+	// The screen, centred on the world origin.
+	static Rect ScreenRect => new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
 	Rect ParentRect {
 		get {
 			if (m_Parent is RectTransform p) return p.rect;
-			return new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
+			return ScreenRect;
 		}
 	}
 	Vector2 AnchorRef {
@@ -116,7 +118,7 @@ public sealed class RectTransform : Transform {
 	public Rect rect {
 		get {
 			var cv = GetComponent<Canvas>();
-			if (cv is not null && cv.isRootCanvas) return new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
+			if (cv is not null && cv.isRootCanvas) return ScreenRect;
 			var pr = ParentRect;
 			float w = pr.width * (m_AnchorMax.x - m_AnchorMin.x) + sizeDelta.x, h = pr.height * (m_AnchorMax.y - m_AnchorMin.y) + sizeDelta.y;
 			return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);

@@ -20,16 +20,7 @@ namespace uTools
 
 		public static uTweenPosition Begin(GameObject go, Vector3 from, Vector3 to, float duration, float delay = 0f)
 		{
-			uTweenPosition comp = Begin<uTweenPosition>(go, duration);
-			comp.from = from;
-			comp.to = to;
-			comp.delay = delay;
-			if (duration <= 0f)
-			{
-				comp.Sample(1f, true);
-				comp.enabled = false;
-			}
-			return comp;
+			return Setup(Begin<uTweenPosition>(go, duration), from, to, delay);
 		}
 	}
 
@@ -49,16 +40,7 @@ namespace uTools
 
 		public static uTweenRotation Begin(GameObject go, Vector3 from, Vector3 to, float duration, float delay)
 		{
-			uTweenRotation comp = Begin<uTweenRotation>(go, duration);
-			comp.from = from;
-			comp.to = to;
-			comp.delay = delay;
-			if (duration <= 0f)
-			{
-				comp.Sample(1f, true);
-				comp.enabled = false;
-			}
-			return comp;
+			return Setup(Begin<uTweenRotation>(go, duration), from, to, delay);
 		}
 	}
 
@@ -82,15 +64,7 @@ namespace uTools
 		{
 			uTweenAlpha comp = Begin<uTweenAlpha>(go, duration);
 			comp.value = from;
-			comp.from = from;
-			comp.to = to;
-			comp.delay = delay;
-			if (duration <= 0f)
-			{
-				comp.Sample(1f, true);
-				comp.enabled = false;
-			}
-			return comp;
+			return Setup(comp, from, to, delay);
 		}
 	}
 }

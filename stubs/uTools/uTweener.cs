@@ -141,6 +141,20 @@ namespace uTools
 		public T to;
 		public virtual T value { get; set; }
 
+		// Sets a begun tween's from, to and delay; with no duration the end is shown at once and the tween stops.
+		protected static C Setup<C>(C comp, T from, T to, float delay) where C : uTween<T>
+		{
+			comp.from = from;
+			comp.to = to;
+			comp.delay = delay;
+			if (comp.duration <= 0f)
+			{
+				comp.Sample(1f, true);
+				comp.enabled = false;
+			}
+			return comp;
+		}
+
 		// A float tween hands OnUpdate (and value) the tweened number between from and to, others the eased factor.
 		internal override float Argument(float eased)
 		{

@@ -32,7 +32,7 @@ public class MainSceneTests
 	static SaveLoad.PlayerData Data => SaveLoad.GetPlayerData();
 	static string Txt(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	static bool Shown(string name) => GameObject.Find(name) != null;
-	static void Tap(string name) => Program.Tap(Program.ScreenPoint(Program.Find(name)));
+	static void Tap(string name) => Program.Tap(name);
 	static AudioSource SE => SingletonMonoBehaviour<AudioManager>.Instance.GetComponents<AudioSource>()[1];
 	static int Cut<T>() where T : Component => Object.FindObjectsOfType<T>().Count(o => o.GetComponent<CustomSliceable>().sliceCount > 0);
 

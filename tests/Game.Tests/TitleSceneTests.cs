@@ -10,7 +10,7 @@ public class TitleSceneTests
 {
 	static GameObject Find(string name) { return GameObject.Find(name); }
 	static T Get<T>(string name) where T : Component { return Program.Find(name).GetComponent<T>(); }
-	static void Tap(string name) { Program.Tap(Program.ScreenPoint(Program.Find(name))); }
+	static void Tap(string name) { Program.Tap(name); }
 	static void Wait(float s) { Engine.Run(s); }
 	static Vector2 Pos(string name) { return ((RectTransform)Program.Find(name).transform).anchoredPosition; }
 	static string Label(string name) { return Get<Text>(name).text; }

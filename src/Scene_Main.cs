@@ -272,6 +272,16 @@ public class Scene_Main : SingletonMonoBehaviour<Scene_Main> {
 		int AreaNum = sectionController.GetNowArea;
 		bool newRecord = false;
 
+		// An endless run is judged against the endless best alone: no area best, no area ranking.
+		if (gameMode == GameMode.Endless) {
+			if (SaveLoad.data.playerData.EndlessBestScore < score) {
+				newRecord = true;
+				SaveLoad.data.playerData.EndlessBestScore = score;
+				SaveLoad.Save ();
+			}
+			return new PlayResult(score, watchedAdMoview, newRecord, player.transform.position.z, _type);
+		}
+
 		// Only a strictly higher score replaces the area best; a tie keeps the earlier date and
 		// sword.
 		if (SaveLoad.data.playerData.MaxScore [AreaNum] < score) {

@@ -412,12 +412,21 @@ public class MainSceneTests
 		Engine.Run(0.3f);
 		Assert.Equal(State.Result, Main.challengeState);
 		Assert.False(Shown("NextButton"));
+		// An endless score is the endless best alone: no area best, no area ranking; a tie is no record.
 		Play(0, Mode.Endless);
 		int points = Data.havePoints;
+		ScoreManager.Instance.AddScore(50);
 		TimeOut();
-		Assert.True(Shown("ContinueButton"));
+		Assert.True(Shown("NewRecord"));
 		Assert.False(Shown("NextButton"));
 		Assert.Equal(points + 1, Data.havePoints);
+		Assert.Equal(0, Data.MaxScore[0]);
+		Assert.False(GameObject.Find("ResultRankingButton").GetComponent<Button>().interactable);
+		Tap("ContinueButton");
+		TimeOut();
+		Assert.False(Shown("NewRecord"));
+		TestSupport.Restart();
+		Assert.Equal("50", Program.Find("EndlessBestText").GetComponent<Text>().text);
 		TestSupport.AssertClean();
 	}
 

@@ -76,8 +76,13 @@ public static class Program
 		return new Vector2(s.x, s.y);
 	}
 
-	// Press and release on the centre of the active object name.
-	public static void Tap(string name) { Tap(ScreenPoint(Find(name))); }
+	// Press and release on the centre of the active object name; no player can touch it off screen.
+	public static void Tap(string name)
+	{
+		GameObject go = Find(name);
+		if (Off(go) != "") throw new Exception(name + " is off screen");
+		Tap(ScreenPoint(go));
+	}
 
 	public static void Tap(Vector2 p)
 	{

@@ -167,6 +167,7 @@ public static class TitleScene
 		var areaScroll = UI("AreaScrollView", areaView, 575 - 2 * AreaSnap, 0, 4 * AreaStep, 140);   // x: the grid meets stop -575
 		var areaContent = UI("AreaContent", areaScroll, -575, 0, 7 * AreaStep, 140);
 		Clear(areaScroll);
+		areaScroll.gameObject.AddComponent<Mask>();   // as in the scene: the list's items outside its view take no taps
 		Add<FixedScrollRect>(areaScroll.gameObject, "m_Content", areaContent, "m_Vertical", false,
 			"m_MovementType", ScrollRect.MovementType.Unrestricted);
 		Add<InfiniteScroll>(areaContent.gameObject, "m_InstantiateItemCount", 0, "m_ItemScale", AreaSnap).direction = InfiniteScroll.Direction.HORIZONTAL;

@@ -125,10 +125,7 @@ public class Scene_Title : MonoBehaviour
 
 				// AreaFlag tells a tap on an area (start challenge there) from a tap on ranking
 				// (open ranking).
-				if( l_Obj.tag == "AreaButton" )
-				{
-					AreaFlag = true;
-				}
+				AreaFlag = l_Obj.tag == "AreaButton";
 			}
 		}
 		

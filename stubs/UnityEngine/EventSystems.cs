@@ -166,6 +166,8 @@ namespace UnityEngine.EventSystems {
 				if (canvas == null || c.overrideSorting) order = c.sortingOrder;
 				canvas = c;
 			}
+			var mask = go.GetComponent<Mask>();
+			if (mask != null && mask.enabled && !RectTransformUtility.RectangleContainsScreenPoint((RectTransform)t, point)) return;
 			if (canvas != null) {
 				foreach (var g in go.GetComponents<Graphic>()) {
 					if (!g.enabled || !g.raycastTarget || !RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, point)) continue;

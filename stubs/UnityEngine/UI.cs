@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.UI (Graphic, Image, RawImage, Text, Selectable, Button, InputField, ScrollRect).
+// Stand-in for the Unity engine: UnityEngine.UI (Graphic, Image, RawImage, Text, Mask, Selectable, Button, InputField, ScrollRect).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -24,6 +24,10 @@ namespace UnityEngine.UI {
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
+
+	// Clips its descendants: a raycast at a point outside its rect hits none of them.
+	[RequireComponent(typeof(RectTransform))]
+	public class Mask : UIBehaviour { }
 
 	public class Image : MaskableGraphic {
 		public enum Type { Simple, Sliced, Tiled, Filled }

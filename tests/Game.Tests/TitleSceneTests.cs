@@ -282,6 +282,16 @@ public class TitleSceneTests
 	}
 
 	[Fact]
+	public void ARefusedTapOnALockedAreaLeavesTheNextRankingTapARankingTap()
+	{
+		LaunchNamed();
+		OpenAreas();
+		Tap("Area2"); Wait(0.3f);
+		Assert.StartsWith("AREA 1 RANKING", OpenRanking(0));
+		Assert.Equal(Scene_Main.GameMode.None, SaveLoad.GetTempData().gameMode);
+	}
+
+	[Fact]
 	public void SwordSelectSetsUpTheFiveSwordsAndTheCentredOneFillsTheFrame()
 	{
 		LaunchNamed();
@@ -540,10 +550,11 @@ public class TitleSceneTests
 	[Fact]
 	public void ArrowsMoveTheListsOneStop()
 	{
-		LaunchNamed();
+		LaunchNamed(6);
 		OpenAreas();
 		Tap("AreaRightArrow"); Wait(0.5f);
 		Assert.InRange(Find("AreaContent").transform.localPosition.x, -866.5f, -865.5f);
+		Assert.Equal(Scene_Main.GameMode.None, SaveLoad.GetTempData().gameMode);   // the area behind the arrow lies outside the list's view
 		Tap("AreaLeftArrow"); Wait(0.5f);
 		Assert.Null(Find("AreaLeftArrow"));   // hidden at the first stop
 		TestSupport.AssertClean();

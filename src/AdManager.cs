@@ -100,6 +100,7 @@ public class AdManager : MonoBehaviour
 	private bool miMobileRectangleShowFlg;
 	private int miMobileRectangle;
 	private bool miMobileRectangleInitFlg = false;
+	private bool miMobileRectangleInitFlgBottom = false;
 	private int miMobileRectangleViewIdTop;
     private int miMobileRectangleViewIdMiddle;
     private int miMobileRectangleViewIdBottom;
@@ -250,6 +251,8 @@ public class AdManager : MonoBehaviour
 				IMobileSdkAdsUnityPlugin.start(I_MOBILE_SPOT_BANNER_BOTTOM_ID);
 				IMobileSdkAdsUnityPlugin.registerFullScreen(I_MOBILE_PUBLISHER_ID, I_MOBILE_MEDIA_ID, I_MOBILE_TEXTPOPUP_ID);
 				IMobileSdkAdsUnityPlugin.start(I_MOBILE_TEXTPOPUP_ID);
+				IMobileSdkAdsUnityPlugin.registerInline(I_MOBILE_PUBLISHER_ID, I_MOBILE_MEDIA_ID, I_MOBILE_RECTANGLE_ID);
+				IMobileSdkAdsUnityPlugin.start(I_MOBILE_RECTANGLE_ID);
 			} 
 			else 
 			{
@@ -641,13 +644,38 @@ public class AdManager : MonoBehaviour
 		{
             case BANNER_POS.TOP:
 			{
-				IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdTop,_flg);
+				// As the banners': the view is made on the first show, then only its visibility is toggled.
+				if( miMobileRectangleInitFlg )
+				{
+					IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdTop,_flg);
+				}
+				else if( _flg )
+				{
+					miMobileRectangleViewIdTop = IMobileSdkAdsUnityPlugin.show(I_MOBILE_RECTANGLE_ID,
+					                                                         IMobileSdkAdsUnityPlugin.AdType.Static,
+					                                                         IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
+					                                                         IMobileSdkAdsUnityPlugin.AdValignPosition.Top,
+					                                                         true);
+					miMobileRectangleInitFlg = true;
+				}
 				break;
 			}
 				
 			case BANNER_POS.BOTTOM:
 			{
-				IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdBottom,_flg);
+				if( miMobileRectangleInitFlgBottom )
+				{
+					IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdBottom,_flg);
+				}
+				else if( _flg )
+				{
+					miMobileRectangleViewIdBottom = IMobileSdkAdsUnityPlugin.show(I_MOBILE_RECTANGLE_ID,
+					                                                            IMobileSdkAdsUnityPlugin.AdType.Static,
+					                                                            IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
+					                                                            IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom,
+					                                                            true);
+					miMobileRectangleInitFlgBottom = true;
+				}
 				break;
 			}
 		}

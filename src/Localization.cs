@@ -236,9 +236,9 @@ public static class Localization
             //読み込む
             LoadDictianary(language);
         }
-        // The index is reset from this fixed name on every lookup, so it only takes effect if the
-        // name is one of `languages`.
-        var systemLanguage = "ho";
+        // The index follows the device language on every lookup; its name is a header column
+        // (Japanese, English), and any other language keeps the previous index.
+        var systemLanguage = Application.systemLanguage.ToString();
 
         //英語と日本語かチェック
         SetLanguageIndex(systemLanguage);

@@ -39,6 +39,7 @@ public class AdsTests
 			Assert.Equal(1, Count("IMobile registerInline spot " + ad.I_MOBILE_SPOT_BANNER_TOP_ID + " "));
 			Assert.Equal(1, Count("IMobile registerInline spot " + ad.I_MOBILE_SPOT_BANNER_BOTTOM_ID + " "));
 			Assert.Equal(1, Count("IMobile registerFullScreen spot " + ad.I_MOBILE_TEXTPOPUP_ID + " "));
+			Assert.Equal(1, Count("IMobile start spot " + ad.I_MOBILE_RECTANGLE_ID));
 			Assert.Equal(0, Count("AdMob"));
 		}
 		else
@@ -89,14 +90,20 @@ public class AdsTests
 		Assert.Equal(ja ? 1 : 2, Count(bottom));
 		Assert.EndsWith(ja ? " True" : bottom, SdkLog.Calls.Last());
 
+		// The rectangle too: i-mobile makes its view on the first show, then toggles that view.
+		string rectangle = ja ? "IMobile show spot " + ad.I_MOBILE_RECTANGLE_ID + " Static Center Top view " : "show (unit " + ad.ADMOB_AD_RECTANGLE_ID_1 + ")";
 		int before = SdkLog.Calls.Count;
 		Assert.True(ad.ShowRectangle(AdManager.BANNER_POS.TOP, true));
-		Assert.Contains(ja ? "IMobile setVisibility" : "show (unit " + ad.ADMOB_AD_RECTANGLE_ID_1 + ")", SdkLog.Calls.Skip(before).Single());
+		Assert.Contains(rectangle, SdkLog.Calls.Skip(before).Single());
+		string view = ja ? "IMobile setVisibility view " + SdkLog.Calls.Last().Split(' ').Last() + " " : "";
 		before = SdkLog.Calls.Count;
 		Assert.True(ad.ShowRectangle(AdManager.BANNER_POS.TOP, true));
 		Assert.Equal(before, SdkLog.Calls.Count);
 		Assert.False(ad.ShowRectangle(AdManager.BANNER_POS.TOP, false));
+		Assert.EndsWith(ja ? view + "False" : " hide", SdkLog.Calls.Last());
 		Assert.True(ad.ShowRectangle(AdManager.BANNER_POS.TOP, true));
+		Assert.EndsWith(ja ? view + "True" : rectangle, SdkLog.Calls.Last());
+		Assert.Equal(ja ? 1 : 2, Count(rectangle));
 		Assert.False(ad.ShowRectangle(AdManager.BANNER_POS.CENTER, true));
 		TestSupport.AssertClean();
 	}

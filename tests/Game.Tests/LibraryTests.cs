@@ -77,7 +77,10 @@ public class LibraryTests
 		Assert.Equal("Title", row[0]);
 		Assert.Null(csv.GetLine(-1));
 		Assert.Null(csv.GetLine(csv.GetLines().Count));
-		Assert.Equal(row[1], Localization.Get("Title"));   // the first language column
+		Application.systemLanguage = SystemLanguage.English;   // the column of the device language
+		Assert.Equal("POINTS", Localization.Get("Point"));
+		Application.systemLanguage = SystemLanguage.Japanese;
+		Assert.Equal("所持ポイント", Localization.Get("Point"));
 		Assert.Null(Localization.Get("NoSuchKey"));
 		Assert.Null(Localization.Get(""));
 	}

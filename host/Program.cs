@@ -80,7 +80,7 @@ public static class Program
 	public static void Tap(string name)
 	{
 		GameObject go = Find(name);
-		if (Off(go) != "") throw new Exception(name + " is off screen");
+		if (OffScreen(go)) throw new Exception(name + " is off screen");
 		Tap(ScreenPoint(go));
 	}
 
@@ -112,9 +112,11 @@ public static class Program
 	static string Flat(string s) { return (s ?? "").Replace("\r", "").Replace("\n", " | "); }
 
 	// Marks a UI element whose centre lies outside the screen (slid away by a tween).
-	static string Off(GameObject go)
+	static string Off(GameObject go) { return OffScreen(go) ? " (off screen)" : ""; }
+
+	static bool OffScreen(GameObject go)
 	{
 		Vector2 p = ScreenPoint(go);
-		return p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height ? " (off screen)" : "";
+		return p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height;
 	}
 }

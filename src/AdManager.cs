@@ -644,40 +644,33 @@ public class AdManager : MonoBehaviour
 		{
             case BANNER_POS.TOP:
 			{
-				// As the banners': the view is made on the first show, then only its visibility is toggled.
-				if( miMobileRectangleInitFlg )
-				{
-					IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdTop,_flg);
-				}
-				else if( _flg )
-				{
-					miMobileRectangleViewIdTop = IMobileSdkAdsUnityPlugin.show(I_MOBILE_RECTANGLE_ID,
-					                                                         IMobileSdkAdsUnityPlugin.AdType.Static,
-					                                                         IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
-					                                                         IMobileSdkAdsUnityPlugin.AdValignPosition.Top,
-					                                                         true);
-					miMobileRectangleInitFlg = true;
-				}
+				ShowiMobileRectangleView(ref miMobileRectangleInitFlg, ref miMobileRectangleViewIdTop, IMobileSdkAdsUnityPlugin.AdValignPosition.Top, _flg);
 				break;
 			}
 				
 			case BANNER_POS.BOTTOM:
 			{
-				if( miMobileRectangleInitFlgBottom )
-				{
-					IMobileSdkAdsUnityPlugin.setVisibility(miMobileRectangleViewIdBottom,_flg);
-				}
-				else if( _flg )
-				{
-					miMobileRectangleViewIdBottom = IMobileSdkAdsUnityPlugin.show(I_MOBILE_RECTANGLE_ID,
-					                                                            IMobileSdkAdsUnityPlugin.AdType.Static,
-					                                                            IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
-					                                                            IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom,
-					                                                            true);
-					miMobileRectangleInitFlgBottom = true;
-				}
+				ShowiMobileRectangleView(ref miMobileRectangleInitFlgBottom, ref miMobileRectangleViewIdBottom, IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom, _flg);
 				break;
 			}
+		}
+	}
+
+	// As the banners': a position's view is made on its first show, then only its visibility is toggled.
+	void ShowiMobileRectangleView( ref bool _initFlg, ref int _viewId, IMobileSdkAdsUnityPlugin.AdValignPosition _valign, bool _flg )
+	{
+		if( _initFlg )
+		{
+			IMobileSdkAdsUnityPlugin.setVisibility(_viewId,_flg);
+		}
+		else if( _flg )
+		{
+			_viewId = IMobileSdkAdsUnityPlugin.show(I_MOBILE_RECTANGLE_ID,
+			                                        IMobileSdkAdsUnityPlugin.AdType.Static,
+			                                        IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
+			                                        _valign,
+			                                        true);
+			_initFlg = true;
 		}
 	}
 	

@@ -101,6 +101,7 @@ public class AdManager : MonoBehaviour
 	private int miMobileRectangle;
 	private bool miMobileRectangleInitFlg = false;
 	private bool miMobileRectangleInitFlgBottom = false;
+	private bool miMobileRectangleInitFlgMiddle = false;
 	private int miMobileRectangleViewIdTop;
     private int miMobileRectangleViewIdMiddle;
     private int miMobileRectangleViewIdBottom;
@@ -645,6 +646,12 @@ public class AdManager : MonoBehaviour
             case BANNER_POS.TOP:
 			{
 				ShowiMobileRectangleView(ref miMobileRectangleInitFlg, ref miMobileRectangleViewIdTop, IMobileSdkAdsUnityPlugin.AdValignPosition.Top, _flg);
+				break;
+			}
+
+			case BANNER_POS.CENTER:
+			{
+				ShowiMobileRectangleView(ref miMobileRectangleInitFlgMiddle, ref miMobileRectangleViewIdMiddle, IMobileSdkAdsUnityPlugin.AdValignPosition.Middle, _flg);
 				break;
 			}
 				

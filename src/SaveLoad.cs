@@ -225,6 +225,13 @@ public class SaveLoad{
 			set { m_versionCode = value; }
 		}
 
+		//challengeMode HighScore
+		public int ChallengeBestScore
+		{
+			get { return m_ChallengeBestScore; }
+			private set { m_ChallengeBestScore = value; }
+		}
+
 		//endlessMode HighScore
 		public int EndlessBestScore
 		{

@@ -105,6 +105,7 @@ public class AdsTests
 		Assert.EndsWith(ja ? view + "True" : rectangle, SdkLog.Calls.Last());
 		Assert.Equal(ja ? 1 : 2, Count(rectangle));
 		Assert.False(ad.ShowRectangle(AdManager.BANNER_POS.CENTER, true));
+		Assert.Contains(ja ? "IMobile show spot " + ad.I_MOBILE_RECTANGLE_ID + " Static Center Middle view " : "show (unit " + ad.ADMOB_AD_RECTANGLE_ID_2 + ")", SdkLog.Calls.Last());
 		TestSupport.AssertClean();
 	}
 

@@ -500,6 +500,8 @@ public class LibraryTests
 		Assert.Equal(10, d.Ignorecount[2]);
 		d.AddPoint(5);
 		SaveLoad.Save();
+		SaveLoad.Load();   // the challenge best survives a reload
+		Assert.False(SaveLoad.GetPlayerData().ChallengeScoreUpdateCheck(101));
 		SaveLoad.Reset();
 		SaveLoad.GetPlayerData().AddPoint(7);
 		SaveLoad.Load();   // Reset saved the defaults

@@ -17,8 +17,7 @@ public class Armor : SliceableObject {
 	}
 
 	protected override void GetCenter(Vector3 _centerpos) {
-		// Plays the effect with ObjName.none, not the Armor name held in Objname.
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, EffectManager.ObjName.none);
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, Objname);
 		base.GetCenter (_centerpos);
 	}
 }

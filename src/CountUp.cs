@@ -206,9 +206,9 @@ public class CountUp{
 		// the wrong start.
 		var time = !unScaleTime ? Time.time : Time.unscaledTime;
 		
-		// During the start delay this returns 0, not countFrom.
+		// During the start delay this returns countFrom.
 		if(time < m_StartTime){
-			return	0;
+			return	countParams.countFrom;
 		}
 		
 		// For example, counting from 0 to 100 over 2 seconds and polled 0.5 seconds after the
@@ -217,8 +217,8 @@ public class CountUp{
 		m_Factor =  (time - m_StartTime) / countParams.duration;
 		var tmp = Mathf.Lerp(countParams.countFrom,countParams.countTo,m_Factor);
 		
-		// The result is always rounded to a whole number.
-		var result = Mathf.Round(tmp);
+		// The result is rounded to a whole number when the setting asks for it.
+		var result = m_CountSetting.convertToInt ? Mathf.Round(tmp) : tmp;
 		
 		// This fires once, on the first poll at or after the duration ends. Later calls return
 		// countTo from the Finished check.

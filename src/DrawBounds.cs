@@ -47,12 +47,12 @@ public class DrawBounds : MonoBehaviour {
 	}
 
 	private void OnDrawGizmos(){
-		if (collider == null) {
+		if (collider == null || !debug) {
 			return;
 		}
 			
 		Gizmos.color = new Color(0f , 0.5f , 0.5f ,0.5f);
-		Bounds bounds = renderer.bounds;
-		Gizmos.DrawCube(bounds.center , renderer.bounds.size);
+		Bounds bounds = collider.bounds;
+		Gizmos.DrawCube(bounds.center , bounds.size);
 	}
 }

@@ -65,7 +65,7 @@ public class Pauser : MonoBehaviour {
 
 		//停止する剛体の選択
 		pauseRigidbodies = Array.FindAll(
-				GetComponentsInParent<Rigidbody>(),
+				GetComponentsInChildren<Rigidbody>(),
 				rigid => ! rigid.IsSleeping());
 		//停止する剛体の速度, 角度を取得
 		pauseRigidbodyVelocities = new Vector3[pauseRigidbodies.Length];

@@ -16,10 +16,7 @@ public class PlayResult {
 	private bool m_hiscoreflag;
 	private bool m_watchedAdMovied;
 	private float m_MoveDistance;
-	/// <summary>
-	/// Static, so every PlayResult shares the type of the most recent one created.
-	/// </summary>
-	private static ResultType m_ResultType;
+	private ResultType m_ResultType;
 	
 	public PlayResult(int _score, bool _watched, bool hiscoreflag, float _moveDistance, ResultType _type) {
 		m_Score = _score;

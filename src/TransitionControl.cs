@@ -180,6 +180,7 @@ public class TransitionControl : MonoBehaviour,
 
         // 遷移パスの選択状態を更新
         foreach (var item in m_Transition) {
+            if (item == null) continue;
 
             // 選択状態を更新
             item.UpdateSelectionState(state);
@@ -196,6 +197,7 @@ public class TransitionControl : MonoBehaviour,
 
         // 遷移パスの更新
         foreach (var item in m_Transition) {
+            if (item == null) continue;
             // Each entry shows Disabled instead if it is not interactable.
             item.EvaluateAndTransitionToSelectionState();
         }

@@ -66,7 +66,7 @@ public class WillOTheWisp : SliceableObject {
 		// 時間更新
 		timeCount += Time.deltaTime * speed;
 		//　移動
-		float tmp = Mathf.Repeat( timeCount, 360 );
+		float tmp = Mathf.Repeat( timeCount, Mathf.PI * 2 );
 		// The x motion runs on one cycle and the y motion on five at radius 0.2; for example, with
 		// xRange 4 the wisp swings 4 units either side.
 		transform.position = new Vector3(Mathf.Cos(tmp) * xRange,Mathf.Sin(tmp * MoveSpeedMutiPlayY) * MoveRaduisY, 0) + startPosition ;

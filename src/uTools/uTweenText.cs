@@ -27,8 +27,9 @@ namespace uTools
             }
         }
 
-        protected override void OnUpdate(float value, bool isFinished)
+        protected override void OnUpdate(float factor, bool isFinished)
         {
+            value = from + factor * (to - from);
             // Math.Round rounds halves to even, so 2.5 with digits 0 shows "2" and 3.14159 with
             // digits 2 shows "3.14".
             cacheText.text = Math.Round(value, digits).ToString();

@@ -49,8 +49,9 @@ namespace uTools
 	{
 		public bool includeChildren;
 
-		protected override void OnUpdate(float alpha, bool isFinished)
+		protected override void OnUpdate(float factor, bool isFinished)
 		{
+			float alpha = value = from + (to - from) * factor;
 			Graphic[] graphics = includeChildren ? GetComponentsInChildren<Graphic>(true) : GetComponents<Graphic>();
 			foreach (Graphic graphic in graphics)
 			{

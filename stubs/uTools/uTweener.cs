@@ -93,10 +93,8 @@ namespace uTools
 		// Shows the tween at a factor (0..1) through its ease.
 		public void Sample(float factor, bool isFinished)
 		{
-			OnUpdate(Argument(Ease(method, Mathf.Clamp01(factor))), isFinished);
+			OnUpdate(Ease(method, Mathf.Clamp01(factor)), isFinished);
 		}
-
-		internal virtual float Argument(float eased) { return eased; }
 
 		protected abstract void OnUpdate(float factor, bool isFinished);
 
@@ -153,15 +151,6 @@ namespace uTools
 				comp.enabled = false;
 			}
 			return comp;
-		}
-
-		// A float tween hands OnUpdate (and value) the tweened number between from and to, others the eased factor.
-		internal override float Argument(float eased)
-		{
-			var number = this as uTween<float>;
-			if (number == null) return eased;
-			number.value = number.from + (number.to - number.from) * eased;
-			return number.value;
 		}
 	}
 }

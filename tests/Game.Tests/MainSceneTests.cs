@@ -248,20 +248,29 @@ public class MainSceneTests
 		Play(0);
 		Engine.Run(3f);
 		var melon = Object.FindObjectOfType<WaterMelon>().transform;
+		// A pausable object whose body is on its child: the child's body is paused with it.
+		var holder = new GameObject("Holder");
+		holder.AddComponent<Pauser>();
+		var child = new GameObject("Child");
+		child.transform.SetParent(holder.transform);
+		child.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+		Engine.Step();
 		Tap("PauseButton");
 		Assert.Equal(State.Pause, Main.challengeState);
 		Assert.True(Shown("PauseWindow"));
-		float z = Player.transform.position.z, melonZ = melon.position.z, time = Timer.time;
+		float z = Player.transform.position.z, melonZ = melon.position.z, time = Timer.time, childZ = child.transform.position.z;
 		Engine.Run(1f);
 		Assert.Equal(z, Player.transform.position.z);
 		Assert.Equal(melonZ, melon.position.z);
 		Assert.Equal(time, Timer.time);
+		Assert.Equal(childZ, child.transform.position.z);
 		Tap("ResumeButton");
 		Assert.Equal(State.Playing, Main.challengeState);
 		Assert.False(Shown("PauseWindow"));
 		Engine.Run(0.5f);
 		Assert.True(Player.transform.position.z > z + 3.5f);
 		Assert.True(melon.position.z < melonZ - 2f);
+		Assert.True(child.transform.position.z > childZ + 2f);
 		// Escape pauses and resumes too; a swipe held through the pause is cancelled and cuts nothing.
 		var bamboo = WaitTarget("Bamboo");
 		Vector2 s = ScreenOf(bamboo);

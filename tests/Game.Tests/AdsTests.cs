@@ -8,7 +8,7 @@ using TapjoyUnity;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: ads, review, sharing and sign-in glue, run through the start's Scene_Title in each language.
+// Ads, review, sharing and sign-in glue, run through the start's Scene_Title in each language.
 public class AdsTests
 {
 	static AdManager Launch(SystemLanguage language)

@@ -12,7 +12,7 @@ using static Placeholders;
 using Object = UnityEngine.Object;
 using Transition = UnityEngine.UI.Selectable.Transition;
 
-// The library calls and the components that no script calls (issue 9): one test per item or group.
+// The library calls and the components that no script calls: one test per call, component or group.
 public class LibraryTests
 {
 	public class Dummy : MonoBehaviour { }

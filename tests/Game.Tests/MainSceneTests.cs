@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 using Mode = Scene_Main.GameMode;
 using State = Scene_Main.ChallengeState;
 
-// The play (issues 5, 6 and 7) through Scene_Main as the start builds it.
+// The play through Scene_Main as the start builds it.
 public class MainSceneTests
 {
 	// A first launch, then Scene_Main with the given area, mode and sword.
@@ -66,7 +66,7 @@ public class MainSceneTests
 		Engine.Run(0.2f);
 	}
 
-	// ---- issue 5: running, cutting, score, combo, time ----
+	// ---- running, cutting, score, combo, time ----
 
 	[Fact]
 	public void StartSetsTimeSwordAndRunsThePlayer()
@@ -240,7 +240,7 @@ public class MainSceneTests
 		TestSupport.AssertClean();
 	}
 
-	// ---- issue 6: pause, result, records ----
+	// ---- pause, result, records ----
 
 	[Fact]
 	public void PauseFreezesThePlayAndResumeGoesOn()
@@ -439,7 +439,7 @@ public class MainSceneTests
 		TestSupport.AssertClean();
 	}
 
-	// ---- issue 7: Endless, deathblow, boss ----
+	// ---- Endless, deathblow, boss ----
 
 	[Fact]
 	public void EndlessCheckPointBringsTheNextSection()

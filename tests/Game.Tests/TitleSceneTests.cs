@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issues 3 and 4 and the title's ranking (issue 6 item 4), through Scene_Title as the start builds it.
+// The title's menus and settings, area and sword select, and the title's ranking, through Scene_Title as the start builds it.
 public class TitleSceneTests
 {
 	static GameObject Find(string name) { return GameObject.Find(name); }
@@ -36,7 +36,7 @@ public class TitleSceneTests
 		Tap("NewGameButton"); Wait(0.5f);
 	}
 
-	// ---- issue 3 ----
+	// ---- first launch and saving, the menu panels, name entry, sound, language, help, sharing, debug buttons ----
 
 	[Theory]
 	[InlineData(SystemLanguage.Japanese, 0)]
@@ -236,7 +236,7 @@ public class TitleSceneTests
 		TestSupport.AssertClean();
 	}
 
-	// ---- issue 4 ----
+	// ---- new game, continue and Endless: area select, sword select, purchase and the start of play ----
 
 	[Fact]
 	public void NewGameStartsAreaZeroAndEndlessPicksEndless()
@@ -370,7 +370,7 @@ public class TitleSceneTests
 		Assert.Equal("Taro", Data.PlayerName);
 	}
 
-	// ---- the title's ranking (issue 6 item 4) ----
+	// ---- the title's ranking ----
 
 	static void AddRank(int area, string id, string name, int score)
 	{

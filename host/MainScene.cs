@@ -370,7 +370,7 @@ public static class MainScene
 
 	static void Place(GameObject kind, GameObject section, Vector3 pos)
 	{
-		var go = (GameObject)Object.Instantiate(kind);
+		var go = Object.Instantiate(kind);
 		go.name = kind.name;
 		go.transform.SetParent(section.transform, false);
 		go.transform.localPosition = pos;

@@ -590,7 +590,7 @@ public class LibraryTests
 		var main = LaunchMain();
 		var template = Field<NewScorePopUp>(Field<ResultController>(main, "m_ResultController"), "m_PointPopUp");
 		template.transform.parent.gameObject.SetActive(true);   // the result window, as ResultController.Show does
-		var popup = (NewScorePopUp)Object.Instantiate(template);
+		var popup = Object.Instantiate(template);
 		popup.transform.SetParent(template.transform.parent, false);
 		int done = 0;
 		popup.Show(0, 50, 1f, 0.3f, () => done++);

@@ -199,7 +199,7 @@ public class MainSceneTests
 		// A swipe cuts at most the sword's MaxSlashTime objects (6 for sword 0).
 		Play(0);
 		var kind = Object.FindObjectOfType<Bamboo>().gameObject;
-		var row = Enumerable.Range(0, 10).Select(i => (GameObject)Object.Instantiate(kind, new Vector3(i - 4.5f, 1.5f, 7), Quaternion.identity)).ToList();
+		var row = Enumerable.Range(0, 10).Select(i => Object.Instantiate(kind, new Vector3(i - 4.5f, 1.5f, 7), Quaternion.identity)).ToList();
 		Engine.Run(0.05f);
 		float y = ScreenOf(row[0].transform).y;
 		Program.Swipe(new Vector2(0, y), new Vector2(Screen.width, y));

@@ -12,8 +12,7 @@ namespace DranoRia.MuffinSlicer {
 		}
 		
 		public static Vector3 Average(this ICollection<Vector3> set) {
-			var average = set.Sum() / (float) set.Count;
-			return average;
+			return set.Sum() / (float) set.Count;
 		}
 	}
 }

@@ -29,7 +29,7 @@ public class TransitionCustom : MonoBehaviour {
     /// <summary>
     /// セレクタ
     /// </summary>
-    private Selectable s;
+    private Selectable m_Selectable;
 
     /// <summary>
     /// 選択状態

@@ -23,7 +23,7 @@ public class PlayResult {
 
 		// 1000で割る　0だったら1　1から100だったら1
 
-		m_Point = score/PointMag <= 0 ? 1 : _score/PointMag;
+		m_Point = score/PointMag <= 0 ? MinEarnPoint : _score/PointMag;
 
 		m_watchedAdMovied = _watched;
 		m_hiscoreflag = hiscoreflag;

@@ -37,9 +37,7 @@ public class LocalizeUIImage : LocalizeUI
     public override void OnLocalize(int languagenum = 0)
     {
         // m_Target is set in Awake, which Unity runs before Start and OnEnable call this.
-        Sprite picture = SelectSp(languagenum);
-
-        m_Target.SetSprite(picture);
+        m_Target.SetSprite(SelectSp(languagenum));
 
         // The Image is resized to the chosen sprite's pixel size, because the two language images
         // can differ in size.

@@ -36,8 +36,7 @@ public class LocalizeUIText : LocalizeUI
     {
 
         // Only 1 selects English; 0 and any other value show the Japanese string.
-        string text = SelectText(languagenum);
-        m_Target.text = text;
+        m_Target.text = SelectText(languagenum);
         m_Target.SetNativeSize();
 
     }

@@ -15,9 +15,7 @@ public static class PlayerPrefsUtility
 	/// <typeparam name="T">The 1st type parameter.</typeparam>
 	public static void SaveList<T>(string key, List<T> value)
 	{
-		var str = Serialize(value);
-
-		PlayerPrefs.SetString(key, str);
+		PlayerPrefs.SetString(key, Serialize(value));
 	}
 
 	/// <summary>
@@ -29,9 +27,7 @@ public static class PlayerPrefsUtility
 	/// <typeparam name="Value">The 2nd type parameter.</typeparam>
 	public static void SaveDict<Key, Value>(string key, Dictionary<Key, Value> value)
 	{
-		var str = Serialize(value);
-
-		PlayerPrefs.SetString(key, str);
+		PlayerPrefs.SetString(key, Serialize(value));
 	}
 
 	// 読み込み
@@ -46,9 +42,7 @@ public static class PlayerPrefsUtility
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
-			var str = PlayerPrefs.GetString(key);
-
-			return Deserialize<List<T>>(str);
+			return Deserialize<List<T>>(PlayerPrefs.GetString(key));
 		}
 		else
 			return new List<T>();
@@ -65,9 +59,7 @@ public static class PlayerPrefsUtility
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
-			var str = PlayerPrefs.GetString(key);
-
-			return Deserialize<Dictionary<Key, Value>>(str);
+			return Deserialize<Dictionary<Key, Value>>(PlayerPrefs.GetString(key));
 		}
 		else
 			return new Dictionary<Key, Value>();

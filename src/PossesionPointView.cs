@@ -57,7 +57,7 @@ public class PossesionPointView : MonoBehaviour {
 
         // The target is the displayed value plus the gain, and the text counts from point toward
         // it.
-        count = point + _count; ;
+        count = point + _count;
 
         // The gain is stored at once, while the text catches up over time.
         SaveLoad.data.playerData.AddPoint(_count);

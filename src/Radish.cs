@@ -79,8 +79,7 @@ public class Radish : SliceableObject, IPlayerApproach {
 		
 		// Constant push toward negative z at 5 units per second, the side the object is moved away
 		// from at spawn.
-		Vector3 vel = new Vector3 (0.0f, 0.0f, -5.0f);
-		rigidbody.velocity = vel;
+		rigidbody.velocity = new Vector3 (0.0f, 0.0f, -5.0f);
 		
 		return true;
 	}

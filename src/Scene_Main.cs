@@ -124,16 +124,13 @@ public class Scene_Main : SingletonMonoBehaviour<Scene_Main> {
 	private int CalcCheckPoint(float pos) {
 		// Checkpoints are numbered per area in blocks of 100: position 1250 in area 2 gives
 		// floor(1250/500) + 200 = 202.
-		int n = Mathf.FloorToInt(pos / CheckPointDistance) + 100 * m_SectionController.GetNowArea;
-		return n;
+		return Mathf.FloorToInt(pos / CheckPointDistance) + 100 * m_SectionController.GetNowArea;
 	}
 
 	private void PlayerInit(float _section) {
 		// Inverse of the checkpoint spacing: section 3 puts the player at z = 3 * 500 + 20 = 1520,
 		// just past the checkpoint line.
-		float PositionZ = _section * CheckPointDistance + 20;
-
-		player.SetPositionZ(PositionZ);
+		player.SetPositionZ(_section * CheckPointDistance + 20);
 	}
 
 	/// <summary>

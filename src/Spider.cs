@@ -119,8 +119,7 @@ public class Spider : SliceableObject, IPlayerApproach {
 		// about 60 calls.
 		timeCount += Time.deltaTime;
 		float t = timeCount / moveTime;
-		Vector3 pos = Vector3.Slerp(startPosition,targetPosition, t);
-      	transform.localPosition = pos;
+      	transform.localPosition = Vector3.Slerp(startPosition,targetPosition, t);
 		if(t>1.0f)
 		{
 			// Frozen only when t passes 1, so the spider hangs still at its target.

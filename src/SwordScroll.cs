@@ -102,13 +102,13 @@ public class SwordScroll : MonoBehaviour {
 
             timecount += Time.deltaTime;
             // Reaches 1 after Scrolltime seconds, and Lerp clamps anything beyond that.
-            float speed = timecount / Scrolltime;
+            float progress = timecount / Scrolltime;
 
             //スムーズに移動
-            PosX = Mathf.Lerp(TargetPosX, AnchorPos[SelectSwordNm], speed);
+            PosX = Mathf.Lerp(TargetPosX, AnchorPos[SelectSwordNm], progress);
 
             // 移動後
-            if (speed >= 1.0f) {
+            if (progress >= 1.0f) {
                 // 中心に配置されたものに対してInit関数を呼び出し
                 SwordSc[SelectSwordNm].Init();
                 // Clearing this flag and HangUpFlag below stops the snap from restarting every

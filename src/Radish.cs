@@ -110,7 +110,7 @@ public class Radish : SliceableObject, IPlayerApproach {
 	
 	protected override void GetCenter(Vector3 _centerpos)
 	{
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, EffectManager.ObjName.Radish );
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, Objname );
 		
 		base.GetCenter(_centerpos);
 	}

@@ -60,7 +60,7 @@ public class Scarecrow : SliceableObject {
 	
 	protected override void GetCenter(Vector3 _centerpos)
 	{
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, EffectManager.ObjName.Scarecrow );
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, Objname );
 		
 		base.GetCenter(_centerpos);
 	}

@@ -23,7 +23,7 @@ public class Scroll : SliceableObject {
 
 	protected override void GetCenter(Vector3 _centerpos)
 	{
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, EffectManager.ObjName.Scroll );
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, Objname );
 		
 		base.GetCenter(_centerpos);
 	}

@@ -166,7 +166,7 @@ public class Spider : SliceableObject, IPlayerApproach {
 	
 	protected override void GetCenter(Vector3 _centerpos)
 	{
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, EffectManager.ObjName.Spider );
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, Objname );
 		
 		base.GetCenter(_centerpos);
 	}

@@ -17,7 +17,7 @@ public class StoneFence : SliceableObject {
 
 	protected override void GetCenter(Vector3 _centerpos)
 	{
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, EffectManager.ObjName.stornwall );
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay( _centerpos, Objname );
 		
 		base.GetCenter(_centerpos);
 	}

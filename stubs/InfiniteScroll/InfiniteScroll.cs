@@ -49,7 +49,7 @@ public class InfiniteScroll : MonoBehaviour
 		IInfiniteScrollSetup[] setups = GetComponents<IInfiniteScrollSetup>();
 		for (int i = 0; i < m_InstantiateItemCount; i++)
 		{
-			var item = (RectTransform)Instantiate(m_ItemBase);
+			var item = Instantiate(m_ItemBase);
 			item.SetParent(transform, false);
 			item.name = m_ItemBase.name + i;
 			item.gameObject.SetActive(true);

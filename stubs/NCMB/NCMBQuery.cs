@@ -43,8 +43,7 @@ namespace NCMB
 
 		List<NCMBObject> Matches()
 		{
-			IEnumerable<NCMBObject> found = NCMBStore.Class(m_ClassName).Where(o => m_Where.All(w => w(o)));
-			var list = found.ToList();
+			var list = NCMBStore.Class(m_ClassName).Where(o => m_Where.All(w => w(o))).ToList();
 			// Stable sort by each order in turn, most significant first.
 			var comparer = Comparer<NCMBObject>.Create((x, y) =>
 			{

@@ -70,8 +70,7 @@ public class MonoBehaviour : Behaviour {
 		var ms = Methods(GetType(), name);
 		if (ms.Length == 0) return false;
 		var m = ms.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1)) ?? ms[0];
-		var ps = m.GetParameters();
-		try { result = m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, ps.Length == 0 ? null : new[] { arg }, null); }
+		try { result = m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null); }
 		catch (Exception e) { Debug.LogException(e); }
 		return true;
 	}

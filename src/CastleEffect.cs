@@ -17,7 +17,7 @@ public class CastleEffect : MonoBehaviour {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("Fire");
 	}
 
-	public void CastleDart() {
+	public void CastleDark() {
 		m_DarkObject.SetActive(true);
 	}
 }

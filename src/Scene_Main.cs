@@ -259,7 +259,7 @@ public class Scene_Main : SingletonMonoBehaviour<Scene_Main> {
 	}
 
 	public void Dark() {
-		GetComponent<CastleEffect> ().CastleDart ();
+		GetComponent<CastleEffect> ().CastleDark ();
 	}
 	/// <summary>
 	/// プレイ結果を計算する

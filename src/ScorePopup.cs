@@ -82,7 +82,7 @@ public class ScorePopup : MonoBehaviour {
 		// Rises 50 units from the shown position over 0.5 seconds with a bounce, then the state
 		// returns to Stop.
 		uTweenPosition tween = uTweenPosition.Begin(gameObject, transform.localPosition, transform.localPosition + PopMovement, 0.5f);
-		tween.style = uTweener.Style.Once;
+		tween.style = LoopStyle.Once;
 		tween.method = EaseType.easeInOutBounce;
 		tween.onFinished.AddListener (() => {
 			movementState = MovementState.Stop;

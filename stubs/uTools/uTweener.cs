@@ -14,11 +14,9 @@ namespace uTools
 
 	public abstract class uTweener : MonoBehaviour
 	{
-		public enum Style { Once, Loop, PingPong }
-
 		public float delay;
 		public float duration = 1f;
-		public Style style = Style.Once;
+		public LoopStyle style = LoopStyle.Once;
 		public EaseType method = EaseType.linear;
 		// Runs on real time (unaffected by Time.timeScale) when set.
 		public bool ignoreTimeScale = true;
@@ -67,16 +65,16 @@ namespace uTools
 				dt = -m_DelayLeft;
 			}
 			m_Factor += m_Direction * (duration > 0f ? dt / duration : 1f);
-			if (style == Style.Loop)
+			if (style == LoopStyle.Loop)
 			{
 				m_Factor = m_Factor - Mathf.Floor(m_Factor);
 			}
-			else if (style == Style.PingPong && (m_Factor > 1f || m_Factor < 0f))
+			else if (style == LoopStyle.PingPong && (m_Factor > 1f || m_Factor < 0f))
 			{
 				m_Factor = m_Factor > 1f ? 2f - m_Factor : -m_Factor;
 				m_Direction = -m_Direction;
 			}
-			if (style == Style.Once && (m_Factor >= 1f || m_Factor <= 0f))
+			if (style == LoopStyle.Once && (m_Factor >= 1f || m_Factor <= 0f))
 			{
 				m_Factor = Mathf.Clamp01(m_Factor);
 				Sample(m_Factor, true);

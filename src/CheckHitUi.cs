@@ -17,11 +17,11 @@ public class CheckHitUi : MonoBehaviour
 		List<RaycastResult> objects = new List<RaycastResult> ();
 		EventSystem.current.RaycastAll (MouseTapPosition, objects);
 		// RaycastAll results are sorted front to back, so the frontmost matching object wins.
-		foreach (RaycastResult hoge in objects) 
+		foreach (RaycastResult result in objects) 
 		{
-			if (hoge.gameObject.tag == _tag1 || hoge.gameObject.tag == _tag2) 
+			if (result.gameObject.tag == _tag1 || result.gameObject.tag == _tag2) 
 			{
-				return hoge.gameObject;
+				return result.gameObject;
 			}
 		}
 		return null;

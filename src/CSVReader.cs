@@ -17,8 +17,7 @@ public class CSVReader
 
     public static CSVReader Open(string _path)
     {
-        TextAsset _asset = Resources.Load(_path) as TextAsset;
-        return new CSVReader(_asset);
+        return new CSVReader(Resources.Load(_path) as TextAsset);
     }
 
 	public List<string> Read()

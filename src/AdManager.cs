@@ -1257,6 +1257,6 @@ public class AdManager : MonoBehaviour
 		float scale = metrics.Get<float>("density");
 		// Pixels divided by display density, rounded half up. At density 3.0, 1080 px gives 360
 		// dp.
-		return (int)(((float)size/(float)scale) + 0.5f);
+		return (int)((size/scale) + 0.5f);
 	}
 }

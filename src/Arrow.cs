@@ -100,7 +100,7 @@ public class Arrow : SliceableObject, IPlayerApproach {
 	}
 
 	protected override void GetCenter(Vector3 _centerpos) {
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, EffectManager.ObjName.Arrow);
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, Objname);
 		base.GetCenter (_centerpos);
 	}
 }

@@ -88,7 +88,7 @@ public class Bale : SliceableObject, IPlayerApproach {
 	}
 
 	protected override void GetCenter(Vector3 _centerpos) {
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, EffectManager.ObjName.Bale);
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, Objname);
 		base.GetCenter (_centerpos);
 	}
 }

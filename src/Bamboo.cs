@@ -38,7 +38,7 @@ public class Bamboo : SliceableObject {
 	}
 
 	protected override void GetCenter(Vector3 _centerpos) {
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, EffectManager.ObjName.Bamboo);
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, Objname);
 		base.GetCenter (_centerpos);
 	}
 }

@@ -173,7 +173,7 @@ public class BambooShoot : SliceableObject, IPlayerApproach {
 	}
 
 	protected override void GetCenter(Vector3 _centerpos) {
-		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, EffectManager.ObjName.Bambooshot);
+		SingletonMonoBehaviour<EffectManager>.Instance.EffectPlay (_centerpos, Objname);
 		base.GetCenter (_centerpos);
 	}
 }

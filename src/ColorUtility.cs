@@ -27,9 +27,8 @@ public static class ColorUtility {
 	/// Inspector用
 	/// Color型に格納されているデータをWindowsの値で使用できるように変換処理
 	/// </summary>
-	public static Vector4 ColorToString(Color _color) {
-		// Inverse of ConvertingFromVector: 0–1 channels become 0–255, returned as a Vector4 rather
-		// than a string.
+	public static Vector4 ColorToVector(Color _color) {
+		// Inverse of ConvertingFromVector: 0–1 channels become 0–255.
 		return new Vector4(_color.r * ColorUtility.NormalizeVelue, _color.g * ColorUtility.NormalizeVelue, _color.b * ColorUtility.NormalizeVelue, _color.a * ColorUtility.NormalizeVelue);
 	}
 }

@@ -184,7 +184,7 @@ public class LibraryTests
 		var red = new Color(1f, 0.2f, 0f, 1f);
 		Assert.True(ColorUtility.ConvertingFromVector(new Vector4(255, 51, 0, 255)) == red);
 		Assert.True(ColorUtility.NormalizedInspectorColor(255, 51, 0, 255) == red);
-		Assert.True(ColorUtility.ColorToString(red) == new Vector4(255, 51, 0, 255));
+		Assert.True(ColorUtility.ColorToVector(red) == new Vector4(255, 51, 0, 255));
 		Assert.Equal(red.ToString(), red.ConvertToHexString());
 		var image = Image("Image", null);
 		image.SetR(0.1f); image.SetG(0.2f); image.SetB(0.3f); image.SetAlpha(0.4f);
